@@ -1,0 +1,138 @@
+using System;
+using System.IO;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Reflection;
+
+namespace BradeVel.Drivers.ROC_ETIP
+{
+  public class XMLFile
+  {
+    #region Class Constants
+    // Product specific numeric limits.
+
+    // Maximum number of tag entries supported by this product.
+    private const UInt32 TAG_COUNT_DEFAULT = 65535;
+    private const UInt32 TAG_COUNT_MIN = 1;
+    private const UInt32 TAG_COUNT_MAX = 65535;
+
+    // PLC code versions supported - min and max.
+    private const UInt32 PLC_VERSION_MIN = 13;
+    private const UInt32 PLC_VERSION_MAX = 37;
+
+    private const UInt32 DEF_PLC_VERSION = 37;
+
+    private const string XML_FILE_NAME = "ROC_ETIP.xml";
+
+    #endregion
+
+    #region Class Members
+    // Product specific parameters that depend on the xml file.
+
+    private UInt32 m_MaxTagCount;
+    private UInt32 m_ulMaxEXTFileSize;
+    private UInt32 m_ulDefPLCVersion;
+
+    #endregion
+
+    public XMLFile()
+    {
+      // Set defaults.
+      // Initialize the tag limit, extended ascii file size limit, and
+      // default PLC code version to default values.
+      m_MaxTagCount = TAG_COUNT_DEFAULT;
+
+      m_ulMaxEXTFileSize = 512 * 1024;
+
+      m_ulDefPLCVersion = DEF_PLC_VERSION;
+
+      GetEtherNetIPNativeSettings();
+    }
+
+    //  Get the configuration from the xml file.
+    private void GetEtherNetIPNativeSettings()
+    {
+      // Define the path for the XML file.
+      Assembly assem = Assembly.GetAssembly(this.GetType());
+      string fileName = System.IO.Path.GetDirectoryName(assem.Location) + System.IO.Path.DirectorySeparatorChar;
+      fileName += XML_FILE_NAME;
+
+      if (File.Exists(fileName))
+      {
+        // The xml file exists.
+        FileStream fs;
+        XmlSerializer CE_serializer = new XmlSerializer(typeof(CEtherNetIPNativeSettings));
+
+        fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+
+        CEtherNetIPNativeSettings myXMlSetting;
+        try
+        {
+          XmlReaderSettings readerSettings = new XmlReaderSettings();
+          readerSettings.DtdProcessing = DtdProcessing.Prohibit;
+          readerSettings.XmlResolver = null;
+          XmlReader reader = XmlReader.Create(fs, readerSettings);
+
+          // Call the Deserialize method and cast to the object type.
+          myXMlSetting = (CEtherNetIPNativeSettings)CE_serializer.Deserialize(reader);
+        }
+        catch
+        {
+          // Deserialization failed. Don't do anything here to keep the defaults.
+          fs.Close();
+          return;
+        }
+        fs.Close();
+
+        if ((UInt32)myXMlSetting.MaxTagCount >= TAG_COUNT_MIN &&
+            (UInt32)myXMlSetting.MaxTagCount <= TAG_COUNT_MAX)
+        {
+          m_MaxTagCount = (UInt32)myXMlSetting.MaxTagCount;
+        }
+
+        if ((UInt32)myXMlSetting.MaxEXTFileSize >= 5 &&
+            (UInt32)myXMlSetting.MaxEXTFileSize <= 1024)
+        {
+          m_ulMaxEXTFileSize = (UInt32)myXMlSetting.MaxEXTFileSize * 1024;
+        }
+
+        if ((UInt32)myXMlSetting.DefPLCVersion >= PLC_VERSION_MIN &&
+            (UInt32)myXMlSetting.DefPLCVersion <= PLC_VERSION_MAX)
+        {
+          m_ulDefPLCVersion = (UInt32)myXMlSetting.DefPLCVersion;
+        }
+      }
+    }
+
+    public UInt32 MaxTagCount
+    {
+      get { return m_MaxTagCount; }
+    }
+
+    public UInt32 MaxEXTFileSize
+    {
+      get { return m_ulMaxEXTFileSize; }
+    }
+
+    public UInt32 DefaultPLCVersion
+    {
+      get { return m_ulDefPLCVersion; }
+    }
+
+    #region Serialized XML structures
+
+    [XmlRootAttribute("EtherNetIPNativeSettings")]
+    public class CEtherNetIPNativeSettings
+    {
+      [XmlElement("MaxTagCount")]
+      public UInt32 MaxTagCount;
+
+      [XmlElement("MaxEXTFileSize")]
+      public UInt32 MaxEXTFileSize;
+
+      [XmlElement("DefaultPLCVersion")]
+      public UInt32 DefPLCVersion;
+    }
+    #endregion
+  }
+}
