@@ -71,6 +71,14 @@ namespace BradeVel.Drivers.ROC_ETIP
 		ushort m_PLCVersion = 0;
 		#endregion
 
+		// RSLogix 5000 major versions of the version combo's items
+		public enum PLC_VERSION : ushort
+		{
+			VER100 = 13, VER113 = 15, VER114 = 16, VER115 = 17, VER116 = 18, VER117 = 19, VER118 = 20,
+			VER200 = 28, VER210 = 29, VER211 = 30, VER212 = 31, VER213 = 32, VER214 = 33, VER215 = 34,
+			VER216 = 35, VER217 = 36, VER218 = 37
+		};
+
 		static Hashtable m_PredefinedDT = null;
 		static ArrayList m_PredefinedDTAll = null;
 		static Hashtable m_ModuleDT = null;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Reflection;
 using System.Text;
-using BradeVel.BaseClasses.EditDriver.Interface;
 
 namespace BradeVel.Drivers.ROC_ETIP {
 	/// <summary>

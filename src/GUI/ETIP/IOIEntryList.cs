@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Resources;
 using System.Reflection;
 using Microsoft.Win32;
-using BradeVel.BaseClasses.EditDriver.Interface;
 
 namespace BradeVel.Drivers.ROC_ETIP
 {
@@ -26,16 +25,6 @@ namespace BradeVel.Drivers.ROC_ETIP
         OTHERS     
     }
 
-    public enum FILE_SECTION
-    {
-        GENERALINFO,
-        DATATYPES,
-        MODULES,
-        AOI_DATATYPE,
-        TAGS,
-        PROGRAM,
-        PROGRAMTAGS
-    }
 #endregion
     public partial class IOIEntryList : System.Windows.Forms.Form
     {
@@ -217,7 +206,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                     return true;//Ignore RIO modules as the parent is not in the list.
 
                 ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strComm, true, out tagArray); ;
-                if (ret != MODULE_ERR.NONE)
+                if (ret != MODULE_ERR.VALID)
                 {
                     if (ret == MODULE_ERR.FAIL)
                     {
@@ -255,7 +244,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
                 //For the modules which don't have a connection.
                 ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strComm, true, out tagArray); ;
-                if (ret != MODULE_ERR.NONE)
+                if (ret != MODULE_ERR.VALID)
                 {
                     if (ret == MODULE_ERR.FAIL)
                     {
@@ -319,7 +308,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
                 //For Rack(s).   
                 ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strComm, true, out tagArray); ;
-                if (ret != MODULE_ERR.NONE)
+                if (ret != MODULE_ERR.VALID)
                 {
                     if (ret == MODULE_ERR.FAIL)
                     {
@@ -361,7 +350,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                     return false; // Failed to get Device Definition File 0
                 
                 ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strExprop, true, out tagArray);
-                if (ret != MODULE_ERR.NONE)
+                if (ret != MODULE_ERR.VALID)
                 {
                     if (ret == MODULE_ERR.FAIL)
                     {
@@ -381,10 +370,10 @@ namespace BradeVel.Drivers.ROC_ETIP
 
                 strConn = strConn + " " + strComm;
                 ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strConn, false, out tagArray);
-                if (ret != MODULE_ERR.NONE)
+                if (ret != MODULE_ERR.VALID)
                 {
                     ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strCatNumConn , true, out tagArray);
-                     if (ret != MODULE_ERR.NONE)
+                     if (ret != MODULE_ERR.VALID)
                     {
                         if (ret == MODULE_ERR.FAIL)
                         {
@@ -399,7 +388,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             else if (bHaveEXProp == false)
             {
                 ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strConn, true, out tagArray);
-                if (ret != MODULE_ERR.NONE)
+                if (ret != MODULE_ERR.VALID)
                 {
                     if (ret == MODULE_ERR.FAIL)
                     {
@@ -418,7 +407,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                             failedModules.Add(strCatNum);
                         }
                     }
-                    if (ret != MODULE_ERR.NONE)
+                    if (ret != MODULE_ERR.VALID)
                     {
                         tagArray = null;
                         return (ret == MODULE_ERR.IGNORE);

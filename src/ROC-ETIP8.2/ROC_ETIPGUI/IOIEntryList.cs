@@ -428,7 +428,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         System.Globalization.CultureInfo en_US = new System.Globalization.CultureInfo("en-US", false);
 
         //get RSLogix version
-        if (usModel != (ushort)DEVICE_TYPE.CLEARSCADA)
+        if (usModel != (ushort)MachineLANControl.ROC_ETIP_SERIES.MICRO_800_NATIVE)
         {
           for (int i = 0; i < DataTable.Rows.Count; i++)
           {
@@ -534,7 +534,7 @@ namespace BradeVel.Drivers.ROC_ETIP
           int attributeIndex = 0;
           int maxColumnIndex = 0;
           //find which column that we need
-          if (usModel != (ushort)DEVICE_TYPE.CLEARSCADA)
+          if (usModel != (ushort)MachineLANControl.ROC_ETIP_SERIES.MICRO_800_NATIVE)
           {
             for (int i = 0; i < DataTable.Rows.Count; i++)
             {
@@ -661,7 +661,7 @@ namespace BradeVel.Drivers.ROC_ETIP
           //import tags
           for (int i = 0; i < DataTable.Rows.Count; i++)
           {
-            if (usModel != (ushort)DEVICE_TYPE.CLEARSCADA)
+            if (usModel != (ushort)MachineLANControl.ROC_ETIP_SERIES.MICRO_800_NATIVE)
             {
               if (DataTable.Rows[i].ItemArray.Length > maxColumnIndex)
               {
@@ -769,7 +769,7 @@ namespace BradeVel.Drivers.ROC_ETIP
           for (int i = 0; i < DataTable.Rows.Count; i++)
           {
             //check the need import alias
-            if ((usModel != (ushort)DEVICE_TYPE.CLEARSCADA) &&
+            if ((usModel != (ushort)MachineLANControl.ROC_ETIP_SERIES.MICRO_800_NATIVE) &&
               (DataTable.Rows[i].ItemArray.Length > maxColumnIndex))
             {
               if (DataTable.Rows[i].ItemArray[0].ToString() == "ALIAS")

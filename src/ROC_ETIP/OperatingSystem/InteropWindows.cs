@@ -81,4 +81,24 @@ namespace BradeVel.Drivers.ROC_ETIP
     public int FlagsEx;
   }
   #endregion  // WIN32 Interop structures;
+
+  internal static class NativeMethods
+  {
+    [DllImport("kernel32.dll", CharSet = CharSet.Auto, EntryPoint = "GetShortPathName")]
+    private static extern uint Win32GetShortPathName(string lpszLongPath, System.Text.StringBuilder lpszShortPath, uint cchBuffer);
+
+    // Where the file system has no short names (not Windows), the path is its own short form.
+    public static uint GetShortPathName(string lpszLongPath, System.Text.StringBuilder lpszShortPath, uint cchBuffer)
+    {
+      if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+        return Win32GetShortPathName(lpszLongPath, lpszShortPath, cchBuffer);
+      if (!System.IO.File.Exists(lpszLongPath) && !System.IO.Directory.Exists(lpszLongPath))
+        return 0;
+      if (lpszLongPath.Length >= cchBuffer)
+        return (uint)lpszLongPath.Length + 1;
+      lpszShortPath.Length = 0;
+      lpszShortPath.Append(lpszLongPath);
+      return (uint)lpszLongPath.Length;
+    }
+  }
 }

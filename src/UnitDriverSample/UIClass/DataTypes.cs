@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using BradeVel.EditDriver.Interface;
 
 
 namespace BradeVel.Drivers.ROC_ETIP

@@ -631,7 +631,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 						}
 
 						if (m_DriverStorage.ParseDataTypeString( subEntry.Name, arg[i*2+2].ToString()
-							, ref subItem) != HciCore.ErrorCode.Ok)
+							, ref subItem) != DATATYPE_ERR.VALID)
 							return;
 						subEntry.SubItems.Add(subItem);
 					}

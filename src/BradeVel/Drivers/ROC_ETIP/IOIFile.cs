@@ -221,7 +221,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       m_usModel = usModel;
 
       // IOIデータ取得
-      m_EXTFile.GetExtFileData(usModel, out m_IOIData);
+      m_EXTFile.GetTagDataBytes(usModel, out m_IOIData);
 
       if (m_IOIData == null || m_IOIData.Length < IOI_HEADER_SIZE)
       {
@@ -728,7 +728,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       }
 
       // IOIファイル作成
-      m_EXTFile.SetExtFileData(m_usModel, ExtFileData);
+      m_EXTFile.SetTagDataBytes(m_usModel, ExtFileData);
 
       return true;
     }
@@ -743,14 +743,14 @@ namespace BradeVel.Drivers.ROC_ETIP
 
       if (this.IsValidTagName(strTYPE_NAME) == false)                        //タグ名称が不正
       {
-          invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.DT_ERR_NAME);
-          return DATATYPE_ERR.DT_ERR_NAME;
+          invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_NAME);
+          return DATATYPE_ERR.ERR_NAME;
       }
 
       if (dtMembersList.Count % 2 != 1)
       {
-          invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.DT_ERR_NUM_SUB_ITEM);  //エントリ数が異常
-          return DATATYPE_ERR.DT_ERR_NUM_SUB_ITEM;
+          invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_NUM_SUB_ITEM);  //エントリ数が異常
+          return DATATYPE_ERR.ERR_NUM_SUB_ITEM;
       }
 
       // 既存のデータタイプは上書きする
@@ -774,16 +774,16 @@ namespace BradeVel.Drivers.ROC_ETIP
         string strSubItemDataTypeName = dtMembersList[cnt * 2 + 2].ToString();
         if (this.IsValidTagName(dtMembersList[cnt * 2 + 1].ToString()) == false)
         {
-            invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.DT_ERR_SUB_NAME);  //サブアイテム名称が不正
-            return DATATYPE_ERR.DT_ERR_NUM_SUB_ITEM;
+            invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_SUB_NAME);  //サブアイテム名称が不正
+            return DATATYPE_ERR.ERR_NUM_SUB_ITEM;
         }
 
         for (int scnt = 0; scnt < cnt; scnt++)
         {
           if (NewDataType[InsIndex].m_stSubItems[scnt].m_strName == (string)dtMembersList[cnt * 2 + 1])
           {
-              invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.DT_ERR_SUB_NAME);  //サブアイテム名称が重複
-              return DATATYPE_ERR.DT_ERR_SUB_NAME;
+              invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_SUB_NAME);  //サブアイテム名称が重複
+              return DATATYPE_ERR.ERR_SUB_NAME;
           }
         }
 
@@ -794,19 +794,19 @@ namespace BradeVel.Drivers.ROC_ETIP
 
         if (this.m_TblDataTypes.ContainsKey(strSubItemDataTypeName) == false)
         {
-            return DATATYPE_ERR.DT_ERR_SUB_DT;
+            return DATATYPE_ERR.ERR_SUB_DT;
         }
 
         if ((ulDim1 != 0) || (ulDim2 != 0) || (((ushort)(int)m_TblDataTypes[strSubItemDataTypeName] == IOI_DATA_TYPE_BOOL) && ((ulDim0 % 32) != 0)))
         {
-            invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.DT_ERR_ARRAY_DIM);  //配列数が不正
-            return DATATYPE_ERR.DT_ERR_ARRAY_DIM;
+            invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_ARRAY_DIM);  //配列数が不正
+            return DATATYPE_ERR.ERR_ARRAY_DIM;
         }
 
         if (IsValidSubElementDataType(strTYPE_NAME, strSubItemDataTypeName) == false)
         {
-            invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.DT_ERR_RECURSION);  //再帰定義
-            return DATATYPE_ERR.DT_ERR_RECURSION;
+            invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_RECURSION);  //再帰定義
+            return DATATYPE_ERR.ERR_RECURSION;
         }
 
         NewDataType[InsIndex].m_stSubItems[cnt].m_usDataType = (ushort)(int)m_TblDataTypes[strSubItemDataTypeName];
@@ -825,7 +825,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       m_stDataTypeList = null;
       m_stDataTypeList = (IOIDataType[])NewDataType.Clone();
       m_DataTypeCount = NewDataTypeCount;
-      return DATATYPE_ERR.DT_VALID;  
+      return DATATYPE_ERR.VALID;  
     }
 
     /// <summary>

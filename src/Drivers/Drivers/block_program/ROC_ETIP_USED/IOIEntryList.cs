@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using BradeVel.BaseClasses;
-using BradeVel.BaseClasses.EditDriver.Interface;
 
 namespace BradeVel.Drivers.ROC_ETIP
 {

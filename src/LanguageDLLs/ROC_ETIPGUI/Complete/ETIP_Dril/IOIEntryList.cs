@@ -6,8 +6,6 @@ using System.Globalization;  // Enable internationalization
 using System.Resources;      // Enable internationalization
 using System.Reflection;     // Enable internationalization
 
-using BradeVel.BaseClasses.EditDriver.Interface;
-using EditDriver;
 
 namespace BradeVel.Drivers.ROC_ETIP
 {

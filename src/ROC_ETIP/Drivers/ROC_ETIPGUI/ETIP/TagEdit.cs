@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
-using EditDriver;
 using BradeVel.Drivers.ROC_ETIP;
 
 /** @brief Namespace to keep the classes of the ROC ETIP tag communication DLL in*/

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using BradeVel.BaseClasses.EditDriver.Interface;
 using BradeVel.BaseClasses.EditDriver;
 
 namespace BradeVel.Drivers.ROC_ETIP

@@ -180,7 +180,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             if((os.Version.Major >= 6) && (os.Version.Minor >= 1))
             {
-                addStructure = new DataTypeEx();
+                addStructure = new DataType();
             }
             else
             {
@@ -287,7 +287,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                         MessageBox.Show(string.Format(m_RM.GetString("STRUCTURE_USED_STRUCTURE"), firstUsedTagName),
                             m_RM.GetString("IOI_TITLE_STRUCTURE_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
-                    case DATATYPE_ERR.ERR_NONE:
+                    case DATATYPE_ERR.VALID:
                         UpdateFilters();
                         SelectDataTypeInCombo(-1, cboFilter);
                         return;
@@ -451,9 +451,9 @@ namespace BradeVel.Drivers.ROC_ETIP
         {
 			if (!m_bEnableEdit)
 			{
-				DataType editStructure = new DataType();
-                editStructure.Initialize(m_DriverStorage, lbEntryList.Text, true);
-                editStructure.ShowDialog();
+				DataType viewStructure = new DataType();
+                viewStructure.Initialize(m_DriverStorage, lbEntryList.Text, true);
+                viewStructure.ShowDialog();
 				return;
 			}
 
@@ -486,7 +486,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             if((os.Version.Major >= 6) && (os.Version.Minor >= 1))
             {
-                editStructure = new DataTypeEx();
+                editStructure = new DataType();
             }
             else
             {
