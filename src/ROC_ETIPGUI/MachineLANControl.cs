@@ -601,7 +601,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
                 ushort PlcSeries = GetPLCModel();
 
-                if (PlcSeries < ROC_ETIP_IOIFILEINDEX_MIN)
+                if ((PlcSeries & ROC_ETIP_COMPATIBLE_BIT_MASK) < ROC_ETIP_IOIFILEINDEX_MIN)
                     m_api[strPropertyName] = string.Format("{0:D3}", PlcSeries);
                 else
                     m_api[strPropertyName] = string.Format("{0:D5}", PlcSeries);

@@ -16,7 +16,12 @@ namespace BradeVel.BaseClasses.EditDriver
 		public object this[string key]
 		{
 			get { return m_Properties[key]; }
-			set { m_Properties[key] = value; }
+			set
+			{
+				// An int is a notice, not a value: -1 the node's tag data changed, -2 it was renamed.
+				if (!(value is int))
+					m_Properties[key] = value;
+			}
 		}
 
 		public void GetExtFileData(ushort index, ref ulong size, ref byte[] data)

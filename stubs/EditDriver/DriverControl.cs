@@ -20,10 +20,16 @@ namespace BradeVel.BaseClasses.EditDriver
 			set { m_Group = value; }
 		}
 
+		// Handing the properties in loads them into the controls.
 		public IDriverAPIs DriverAPIs
 		{
 			get { return m_api; }
-			set { m_api = value; }
+			set
+			{
+				m_api = value;
+				if (m_api != null)
+					DoDataExchange(false);
+			}
 		}
 
 		public virtual uint DoDataExchange(bool bSave)
@@ -34,6 +40,7 @@ namespace BradeVel.BaseClasses.EditDriver
 		// Loads the properties into the controls in summary mode and returns the "title: value" lines.
 		public object GetSummary()
 		{
+			CreateControl();
 			m_IsSummary = true;
 			m_Summary = new StringBuilder();
 			try
