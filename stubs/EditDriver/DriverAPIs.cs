@@ -8,6 +8,7 @@ namespace BradeVel.BaseClasses.EditDriver
 	{
 		private readonly Hashtable m_Properties = new Hashtable();
 		private readonly byte[][] m_ExtFiles = new byte[36][];
+		private const int EmptyExtFileSize = 512;
 
 		public DriverAPIs()
 		{
@@ -26,8 +27,9 @@ namespace BradeVel.BaseClasses.EditDriver
 
 		public void GetExtFileData(ushort index, ref ulong size, ref byte[] data)
 		{
-			data = m_ExtFiles[index];
-			size = data == null ? 0UL : (ulong)data.Length;
+			// a slot never written reads as the host's empty, zero-filled ext file
+			data = m_ExtFiles[index] ?? new byte[EmptyExtFileSize];
+			size = (ulong)data.Length;
 		}
 
 		public void SetExtFileData(ushort index, ref ulong size, byte[] data)

@@ -123,7 +123,7 @@ namespace Host
 					ulong size = 0;
 					byte[] data = null;
 					api.GetExtFileData(i, ref size, ref data);
-					if (data != null)
+					if (Array.Exists(data, b => b != 0))
 						writer.WriteLine("#slot" + i + "\t" + Convert.ToBase64String(data));
 				}
 			}

@@ -14,28 +14,40 @@ namespace ROC_ETIP.Tests
 		{
 			var texts = new List<string>();
 			var done = new HashSet<Form>();
+			Timer timer = Watch(answer, texts, done);
+			try { action(); }
+			finally { timer.Dispose(); }
+			return texts;
+		}
+
+		// A timer does not tick again while its handler waits in a dialog, so each answer gets its own watcher.
+		static Timer Watch(Action<Form> answer, List<string> texts, HashSet<Form> done)
+		{
 			var timer = new Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
 				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
 				{
-					if (!form.Visible || !form.Modal || done.Contains(form) || Owned(form))
+					if (!form.Visible || !form.Modal || done.Contains(form))
 						continue;
 					done.Add(form);
 					texts.Add(MessageText(form));
-					answer(form);
+					Timer inner = Watch(answer, texts, done);
+					try { answer(form); }
+					finally { inner.Dispose(); }
 				}
 			};
 			timer.Start();
-			try { action(); }
-			finally { timer.Stop(); timer.Dispose(); }
-			return texts;
+			return timer;
 		}
 
-		// A form whose own modal child is open waits for it.
-		static bool Owned(Form form)
+		// Shows a driver page in a window, as the host does.
+		public static T Shown<T>(T page) where T : Control
 		{
-			return Application.OpenForms.Cast<Form>().Any(f => f != form && f.Visible && f.Modal && f.Owner == form);
+			var window = new Form { ClientSize = page.Size };
+			window.Controls.Add(page);
+			window.Show();
+			return page;
 		}
 
 		// Answers with the button of that text.

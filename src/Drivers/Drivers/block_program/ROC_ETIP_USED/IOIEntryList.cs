@@ -333,9 +333,9 @@ namespace BradeVel.Drivers.ROC_ETIP
 
                 if (cmbScope.SelectedIndex <= 1)
                 {
-                    lbEntryList.Items.Add("Controller");
                     string szRoot = string.Format("{0}!!!", 0);
                     m_ListTag.Add(szRoot);
+                    lbEntryList.Items.Add("Controller");
 
                     nodeList = CreateTagNode(0, strFilter);
                     if(nodeList.Count > 0)
@@ -351,9 +351,9 @@ namespace BradeVel.Drivers.ROC_ETIP
 				    {
 					    if (bAll || ((cmbScope.SelectedIndex - 1) == nIndex))
 					    {
-						    lbEntryList.Items.Add("PRG:" + strName);
 						    string szRoot = string.Format("{0}!!!", nIndex);
 						    m_ListTag.Add(szRoot);
+						    lbEntryList.Items.Add("PRG:" + strName);
 						    nodeList = CreateTagNode(nIndex, strFilter);
 						    if(nodeList.Count > 0)
 							    this.lbEntryList.Items.AddRange(nodeList.ToArray());                
