@@ -6,99 +6,8 @@ using Xunit;
 
 namespace ROC_ETIP.Tests
 {
-	public class BlockTests
+	public class BlockTests : NodeFixture
 	{
-		readonly BradeVel.Drivers.ROC_ETIP.DriverProperty m_Property = new BradeVel.Drivers.ROC_ETIP.DriverProperty();
-		readonly IDriverAPIs m_Api;
-
-		public BlockTests()
-		{
-			m_Api = m_Property.DriverAPIs(0);
-			m_Api["[node],model"] = "000";
-			m_Api["@string@appname"] = "Host";
-		}
-
-		DriverControl OpenNode(int series)
-		{
-			var page = Ui.Shown((DriverControl)m_Property.NewGUI(0, "guimachinelan"));
-			page.UpdateData(false);
-			Ui.Find<ComboBox>(page, "cbPlcSeries").SelectedIndex = series;
-			return page;
-		}
-
-		// Fills the tag dialog: name, data type, first dimension.
-		static void FillTag(Form tagEdit, string name, string dataType, int dim0)
-		{
-			Ui.Find<TextBox>(tagEdit, "tbTagName").Text = name;
-			ComboBox types = Ui.Find<ComboBox>(tagEdit, "cbDataType");
-			types.SelectedIndex = types.FindStringExact(dataType);
-			Ui.Find<NumericUpDown>(tagEdit, "udDim0").Value = dim0;
-			Ui.Click(tagEdit, "OK");
-		}
-
-		DriverStorage Saved(ushort series, ushort index)
-		{
-			var ext = new EXTFile();
-			ext.LoadEXTFile(m_Api, 35);
-			var storage = new DriverStorage(series);
-			Assert.True(storage.Load(ext, index));
-			return storage;
-		}
-
-		static void Select(Form editor, params string[] tags)
-		{
-			ListBox list = Ui.Find<ListBox>(editor, "lbEntryList");
-			list.ClearSelected();
-			foreach (string tag in tags)
-				list.SetSelected(list.FindString("    " + tag), true);
-		}
-
-		// New on the node page: the editor adds the tags (name, data type, first dimension), then OK.
-		List<string> NewBlock(DriverControl page, params string[][] tags)
-		{
-			var queue = new Queue<string[]>(tags);
-			return Ui.Answering(form =>
-			{
-				if (form is IOIEntryList)
-				{
-					foreach (string[] tag in tags)
-						Ui.Click(form, "Add...");
-					Ui.Click(form, "OK");
-				}
-				else if (form is TagEdit)
-				{
-					string[] tag = queue.Dequeue();
-					FillTag(form, tag[0], tag[1], int.Parse(tag[2]));
-					if (form.Visible)
-						Ui.Click(form, "Cancel");
-				}
-				else
-					Ui.Click(form, "OK");
-			}, () => Ui.Click(page, "New..."));
-		}
-
-		// Edit on the node page: work is done in the editor, then OK; dialogs are answered by answer.
-		List<string> EditBlock(DriverControl page, System.Action<Form> work, System.Action<Form> answer)
-		{
-			return Ui.Answering(form =>
-			{
-				if (form is IOIEntryList)
-				{
-					work(form);
-					Ui.Click(form, "OK");
-				}
-				else
-					answer(form);
-			}, () => Ui.Click(page, "Edit..."));
-		}
-
-		DriverControl NodeWithBlock()
-		{
-			DriverControl page = OpenNode(4);
-			NewBlock(page, new[] { "Motor1", "BOOL", "32" }, new[] { "Speed", "DINT", "0" });
-			return page;
-		}
-
 		[Fact]
 		public void NewBlockWithTwoTagsIsSavedAndStoredByTheNode()
 		{
@@ -108,7 +17,7 @@ namespace ROC_ETIP.Tests
 			Assert.Equal("00004", m_Api["[node],model"]);
 			Assert.Equal("TagData1", m_Api["[node],IOIFile"]);
 			Assert.Equal("1,TagData1", m_Api["extfile@model4"]);
-			DriverStorage storage = Saved(4, 4);
+			DriverStorage storage = Saved(page);
 			Assert.Equal(2u, storage.TagCount);
 			TagEntry motor = storage.GetTag("0000!MOTOR1");
 			Assert.Equal("BOOL", storage.DataTypeName(motor.DataType));
@@ -132,9 +41,7 @@ namespace ROC_ETIP.Tests
 				else
 					Ui.Click(form, "Yes");
 			});
-			Assert.Equal(0u, page.UpdateData(true));
-
-			DriverStorage storage = Saved(4, 4);
+			DriverStorage storage = Saved(page);
 			Assert.Equal(1u, storage.TagCount);
 			Assert.Null(storage.GetTag("0000!MOTOR1"));
 			Assert.Equal("INT", storage.DataTypeName(storage.GetTag("0000!SPEED").DataType));

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using BradeVel.BaseClasses.EditDriver;
+using BradeVel.Drivers.ROC_ETIP;
+using Xunit;
+
+namespace ROC_ETIP.Tests
+{
+	// A node of the host stand-in with its page shown, and the editor driven as a user would.
+	public class NodeFixture
+	{
+		protected readonly BradeVel.Drivers.ROC_ETIP.DriverProperty m_Property = new BradeVel.Drivers.ROC_ETIP.DriverProperty();
+		protected readonly IDriverAPIs m_Api;
+
+		public NodeFixture()
+		{
+			m_Api = m_Property.DriverAPIs(0);
+			m_Api["[node],model"] = "000";
+			m_Api["@string@appname"] = "Host";
+		}
+
+		protected DriverControl OpenNode(int series)
+		{
+			var page = Ui.Shown((DriverControl)m_Property.NewGUI(0, "guimachinelan"));
+			page.UpdateData(false);
+			Ui.Find<ComboBox>(page, "cbPlcSeries").SelectedIndex = series;
+			return page;
+		}
+
+		// Fills the tag dialog: name, data type, first dimension.
+		protected static void FillTag(Form tagEdit, string name, string dataType, int dim0)
+		{
+			Ui.Find<TextBox>(tagEdit, "tbTagName").Text = name;
+			ComboBox types = Ui.Find<ComboBox>(tagEdit, "cbDataType");
+			types.SelectedIndex = types.FindStringExact(dataType);
+			Ui.Find<NumericUpDown>(tagEdit, "udDim0").Value = dim0;
+			Ui.Click(tagEdit, "OK");
+		}
+
+		// The node's OK stores the block in the host's slot; the block is then read back from there.
+		protected DriverStorage Saved(DriverControl page, ushort series = 4, ushort index = 4)
+		{
+			Assert.Equal(0u, page.UpdateData(true));
+			var ext = new EXTFile();
+			ext.LoadEXTFile(m_Api, 35);
+			var storage = new DriverStorage(series);
+			Assert.True(storage.Load(ext, index));
+			return storage;
+		}
+
+		protected static void Select(Form editor, params string[] tags)
+		{
+			ListBox list = Ui.Find<ListBox>(editor, "lbEntryList");
+			list.ClearSelected();
+			foreach (string tag in tags)
+				list.SetSelected(list.FindString("    " + tag), true);
+		}
+
+		// New on the node page: the editor adds the tags (name, data type, first dimension), then OK.
+		protected List<string> NewBlock(DriverControl page, params string[][] tags)
+		{
+			var queue = new Queue<string[]>(tags);
+			return Ui.Answering(form =>
+			{
+				if (form is IOIEntryList)
+				{
+					foreach (string[] tag in tags)
+						Ui.Click(form, "Add...");
+					Ui.Click(form, "OK");
+				}
+				else if (form is TagEdit)
+				{
+					string[] tag = queue.Dequeue();
+					FillTag(form, tag[0], tag[1], int.Parse(tag[2]));
+					if (form.Visible)
+						Ui.Click(form, "Cancel");
+				}
+				else
+					Ui.Click(form, "OK");
+			}, () => Ui.Click(page, "New..."));
+		}
+
+		// Edit on the node page: work is done in the editor, then OK; dialogs are answered by answer.
+		protected List<string> EditBlock(DriverControl page, System.Action<Form> work, System.Action<Form> answer)
+		{
+			return Ui.Answering(form =>
+			{
+				if (form is IOIEntryList)
+				{
+					work(form);
+					Ui.Click(form, "OK");
+				}
+				else
+					answer(form);
+			}, () => Ui.Click(page, "Edit..."));
+		}
+
+		protected DriverControl NodeWithBlock()
+		{
+			DriverControl page = OpenNode(4);
+			NewBlock(page, new[] { "Motor1", "BOOL", "32" }, new[] { "Speed", "DINT", "0" });
+			return page;
+		}
+
+	}
+}
