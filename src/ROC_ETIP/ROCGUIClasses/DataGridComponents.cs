@@ -33,6 +33,14 @@ namespace BradeVel.Drivers.ROC_ETIP
       };
     }
 
+    // The combo box edits inside the grid, so that focusing it does not leave the grid.
+    protected override void SetDataGridInColumn(DataGrid value)
+    {
+      base.SetDataGridInColumn(value);
+      if (value != null && comboBox.Parent != value)
+        value.Controls.Add(comboBox);
+    }
+
     protected override void Abort(int rowNum)
     {
       m_bEditing = false;
@@ -75,11 +83,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         comboBox.Hide();
         return;
       }
-      DataGrid grid = DataGridTableStyle.DataGrid;
-      if (comboBox.Parent == null)
-        comboBox.Parent = grid;
-      System.Drawing.Point location = comboBox.Parent.PointToClient(grid.PointToScreen(bounds.Location));
-      comboBox.SetBounds(location.X, location.Y, bounds.Width, bounds.Height);
+      comboBox.SetBounds(bounds.X, bounds.Y, bounds.Width, bounds.Height);
       int index = comboBox.FindStringExact(text);
       if (index >= 0)
         comboBox.SelectedIndex = index;
