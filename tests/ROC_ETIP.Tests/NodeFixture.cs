@@ -37,10 +37,12 @@ namespace ROC_ETIP.Tests
 			Ui.Click(tagEdit, "OK");
 		}
 
-		// The node's OK stores the block in the host's slot; the block is then read back from there.
+		// The node's OK stores the block in the host's slot (blocks no node uses are kept); the block is then read back from there.
 		protected DriverStorage Saved(DriverControl page, ushort series = 4, ushort index = 4)
 		{
-			Assert.Equal(0u, page.UpdateData(true));
+			uint result = 1;
+			Ui.Answering(Ui.Press("No"), () => result = page.UpdateData(true));
+			Assert.Equal(0u, result);
 			var ext = new EXTFile();
 			ext.LoadEXTFile(m_Api, 35);
 			var storage = new DriverStorage(series);

@@ -411,7 +411,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       {
         char ch = GetSaparator(lSparator);
         DataTable DataTable;
-        using (StreamReader sr = new StreamReader((strFilePath + "\\" + strFile)))
+        using (StreamReader sr = new StreamReader(Path.Combine(strFilePath, strFile)))
         {
           DataTable = CSV.SetDataTable(sr, ch, usModel);
           sr.Close();

@@ -50,6 +50,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
             try {
                 using(StreamWriter sw = new StreamWriter(fileName)) {
+                    sw.NewLine = "\r\n";
                     cSeparator = GetSaparator(lSparator);
                     szSeparator = cSeparator.ToString();
 
@@ -125,6 +126,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
             try {
                 using(StreamWriter sw = new StreamWriter(fileName)) {
+                    sw.NewLine = "\r\n";
                     cSeparator = GetSaparator(lSparator);
                     szSeparator = cSeparator.ToString();
 

@@ -708,7 +708,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             // set default name if it is not selected
             if (m_DriverStorage.TagCount == 0)
             {
-                int pos = strLongFileName.LastIndexOf("\\") + 1;
+                int pos = strLongFileName.LastIndexOf(Path.DirectorySeparatorChar) + 1;
                 int len = strLongFileName.LastIndexOf(".") - pos;
                 string strName = strLongFileName.Substring(pos, len);
                 if (m_EXTFile.IsNameValid(strName, true) && !m_EXTFile.IsNameInUse(strName))
@@ -740,7 +740,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 {
                     string strOrigFile = strLongFileName;
                     strLongFileName = shortPath;
-                    int pathSep = strLongFileName.LastIndexOf("\\");
+                    int pathSep = strLongFileName.LastIndexOf(Path.DirectorySeparatorChar);
                     string strPath = strLongFileName.Substring(0, pathSep);
                     string strPart = strLongFileName.Substring(pathSep + 1);
                     bRet = ImportCSV(strPart, strPath, range, strOrigFile, bImportControllerOnly, bForceUpdate, lSparator, usModel);
