@@ -76,8 +76,8 @@ namespace BradeVel.Drivers.ROC_ETIP {
 		// Function
 		// -----------------------------
 		//
-		[System.Runtime.InteropServices.DllImport("user32.dll")]
-		static extern  int MessageBeep(uint n);
+		// MessageBeep(0) of user32.dll, which SystemSounds.Beep plays where there is no user32.dll
+		static int MessageBeep(uint n) { System.Media.SystemSounds.Beep.Play(); return 1; }
 
 		private bool m_bUpdateText = true;
 		private bool m_bUpdateSelection = true;
@@ -462,6 +462,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 			this.BtnSep.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("BtnSep.TextAlign")));
 			this.ttTagInformation.SetToolTip(this.BtnSep, resources.GetString("BtnSep.ToolTip"));
 			this.BtnSep.Visible = ((bool)(resources.GetObject("BtnSep.Visible")));
+			this.BtnSep.Click += new System.EventHandler(this.BtnSep_Click);
 			// 
 			// Btn0
 			// 
