@@ -3,6 +3,7 @@
 // its summaries, as the host does, and nothing more.
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
 
@@ -16,7 +17,8 @@ namespace Host
 			"[node],SlotNumber", "[node],CompSet", "dev,model", "dev,address", "@bool@editextfile", "supportexpansion",
 			"@string@appname" };
 
-		const string Usage = "usage: Host.exe <group> <project-file> | Host.exe summary <key> <project-file>";
+		const string Usage = "usage: Host.exe <group> <project-file> | Host.exe summary <key> <project-file>"
+			+ " | Host.exe copy <from-project> <to-project> <address>...";
 
 		[STAThread]
 		public static int Main(string[] args)
@@ -30,6 +32,8 @@ namespace Host
 				Console.WriteLine(property.GetPropertySummary(0, args[1]));
 				return 0;
 			}
+			if (args.Length >= 4 && args[0] == "copy")
+				return Copy(args[1], args[2], args.Skip(3).ToArray());
 			if (args.Length != 2)
 			{
 				Console.Error.WriteLine(Usage);
@@ -75,6 +79,28 @@ namespace Host
 			}
 			Save(api, file);
 			return true;
+		}
+
+		// Copies screen parts that use these addresses from one project to another: the tag definitions
+		// are obtained from the first node's driver and merged into the second's.
+		static int Copy(string from, string to, string[] addresses)
+		{
+			var source = (DriverAPIs)new BradeVel.Drivers.ROC_ETIP.DriverProperty().DriverAPIs(0);
+			var target = (DriverAPIs)new BradeVel.Drivers.ROC_ETIP.DriverProperty().DriverAPIs(0);
+			Load(source, from);
+			Load(target, to);
+			ushort sourceModel = ushort.Parse((string)source["[node],model"]);
+			ushort targetModel = ushort.Parse((string)target["[node],model"]);
+			byte[] data = null;
+			if (source.NeedExtraSoftPLCInfo(sourceModel))
+				source.ObtainExtraSoftPLCInfo(sourceModel, addresses, out data);
+			uint result = data == null || !target.NeedExtraSoftPLCInfo(targetModel)
+				? 0 : target.MergeExtraSoftPLCInfo(targetModel, addresses, data);
+			Console.WriteLine(result);
+			Console.WriteLine(string.Join(Environment.NewLine, addresses));
+			if (result == 1)
+				Save(target, to);
+			return result == 100 ? 1 : 0;
 		}
 
 		// The project file: one "key<TAB>value" line a property, "#slot<i><TAB>base64" an ext-file slot.

@@ -10,30 +10,6 @@ namespace ROC_ETIP.Tests
 {
 	public class ImportTests : NodeFixture
 	{
-		static string DataFile(string name)
-		{
-			return Path.Combine(Path.GetDirectoryName(typeof(ImportTests).Assembly.Location), "Data", name);
-		}
-
-		// The project's file dialog: the file name typed in, the CSV separator left at comma.
-		static void ChooseFile(Form dialog, string path)
-		{
-			Ui.Find<TextBox>(dialog, "tbFile").Text = path;
-			Ui.Click(dialog, "OK");
-		}
-
-		// Import on the node page: the file becomes a new block; the summary is answered by answer.
-		System.Collections.Generic.List<string> ImportIntoNewBlock(DriverControl page, string path, Action<Form> answer)
-		{
-			return Ui.Answering(form =>
-			{
-				if (form.Controls.Find("tbFile", true).Length > 0)
-					ChooseFile(form, path);
-				else
-					answer(form);
-			}, () => Ui.Click(page, "Import..."));
-		}
-
 		[Fact]
 		public void L5KFileBecomesANewBlock()
 		{

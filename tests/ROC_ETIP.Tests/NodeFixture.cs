@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
 using BradeVel.Drivers.ROC_ETIP;
@@ -104,5 +105,28 @@ namespace ROC_ETIP.Tests
 			return page;
 		}
 
+		protected static string DataFile(string name)
+		{
+			return Path.Combine(Path.GetDirectoryName(typeof(NodeFixture).Assembly.Location), "Data", name);
+		}
+
+		// The project's file dialog: the file name typed in, the CSV separator left at comma.
+		protected static void ChooseFile(Form dialog, string path)
+		{
+			Ui.Find<TextBox>(dialog, "tbFile").Text = path;
+			Ui.Click(dialog, "OK");
+		}
+
+		// Import on the node page: the file becomes a new block; the summary is answered by answer.
+		protected List<string> ImportIntoNewBlock(DriverControl page, string path, System.Action<Form> answer)
+		{
+			return Ui.Answering(form =>
+			{
+				if (form.Controls.Find("tbFile", true).Length > 0)
+					ChooseFile(form, path);
+				else
+					answer(form);
+			}, () => Ui.Click(page, "Import..."));
+		}
 	}
 }
