@@ -48,11 +48,7 @@ namespace ROC_ETIP.Tests
 
 		DriverStorage Target()
 		{
-			var ext = new EXTFile();
-			ext.LoadEXTFile(m_Target, 35);
-			var storage = new DriverStorage(4);
-			Assert.True(storage.Load(ext, 4));
-			return storage;
+			return Block(m_Target);
 		}
 
 		[Fact]

@@ -44,8 +44,14 @@ namespace ROC_ETIP.Tests
 			uint result = 1;
 			Ui.Answering(Ui.Press("No"), () => result = page.UpdateData(true));
 			Assert.Equal(0u, result);
+			return Block(m_Api, series, index);
+		}
+
+		// The block as a fresh DriverStorage reads it from the host's slot.
+		protected static DriverStorage Block(IDriverAPIs api, ushort series = 4, ushort index = 4)
+		{
 			var ext = new EXTFile();
-			ext.LoadEXTFile(m_Api, 35);
+			ext.LoadEXTFile(api, 35);
 			var storage = new DriverStorage(series);
 			Assert.True(storage.Load(ext, index));
 			return storage;

@@ -4,18 +4,8 @@ using Xunit;
 
 namespace ROC_ETIP.Tests
 {
-	public class NodePageTests
+	public class NodePageTests : NodeFixture
 	{
-		readonly BradeVel.Drivers.ROC_ETIP.DriverProperty m_Property = new BradeVel.Drivers.ROC_ETIP.DriverProperty();
-		readonly IDriverAPIs m_Api;
-
-		public NodePageTests()
-		{
-			m_Api = m_Property.DriverAPIs(0);
-			m_Api["[node],model"] = "000";
-			m_Api["@string@appname"] = "Host";
-		}
-
 		DriverControl Open()
 		{
 			var page = (DriverControl)m_Property.NewGUI(0, "guimachinelan");
