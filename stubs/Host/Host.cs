@@ -40,6 +40,9 @@ namespace Host
 				return 2;
 			}
 			Load(api, args[1]);
+			// the device pages edit an address of this node: the host hands them its model
+			if (args[0].EndsWith("device"))
+				api["dev,model"] = api["[node],model"];
 			return Show(property, api, args[0], args[1]) ? 0 : 1;
 		}
 
