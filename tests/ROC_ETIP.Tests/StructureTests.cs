@@ -123,7 +123,7 @@ namespace ROC_ETIP.Tests
 		{
 			DriverControl page = NodeWithBlock();
 			string proposed = null;
-			EditBlock(page, editor =>
+			var texts = EditBlock(page, editor =>
 			{
 				DataTypeMode(editor);
 				Ui.Click(editor, "Add...");
@@ -141,13 +141,21 @@ namespace ROC_ETIP.Tests
 				}
 				else if (form is StringStructNameDlg)
 				{
-					proposed = Ui.Find<TextBox>(form, "tbName").Text;
+					TextBox name = Ui.Find<TextBox>(form, "tbName");
+					proposed = name.Text;
+					name.Text = "real";
+					Ui.Click(form, "OK");
+					name.Text = proposed;
 					Ui.Click(form, "OK");
 				}
+				else
+					Ui.Click(form, Ui.MessageText(form) == Ui.Text("IOI_MSG_STRUCTURE_EXISTS") ? "Yes" : "OK");
 			});
 
 			Assert.Equal("Str20_Struct", proposed);
+			Assert.Contains(Ui.Text("BUILTIN_TYPE_NOT_CHANGABLE"), texts);
 			DriverStorage storage = Saved(page);
+			Assert.Equal(0, storage.GetDataType("REAL").SubItems.Count);
 			Assert.Equal(20, storage.GetDataType("Str20").CustomStringSize);
 			Assert.Equal(2, storage.GetDataType("Str20_Struct").SubItems.Count);
 		}
