@@ -72,7 +72,7 @@ namespace ROC_ETIP.Tests
 		{
 			byte[] data = Obtain();
 			TargetBlock("M1");
-			string[] addresses = (string[])Addresses.Clone();
+			string[] addresses = { "[M1PLC]M1.Run", Addresses[1] };
 			string proposed = null;
 			uint result = 0;
 
@@ -86,7 +86,7 @@ namespace ROC_ETIP.Tests
 
 			Assert.Equal(1u, result);
 			Assert.Equal("M11", proposed);
-			Assert.Equal("[PLC1]M1Copy.Run", addresses[0]);
+			Assert.Equal("[M1PLC]M1Copy.Run", addresses[0]);
 			DriverStorage storage = Target();
 			Assert.Equal("DINT", storage.DataTypeName(storage.GetTag("0000!M1").DataType));
 			Assert.Equal("Motor", storage.DataTypeName(storage.GetTag("0000!M1COPY").DataType));

@@ -507,8 +507,8 @@ namespace BradeVel.Drivers.ROC_ETIP
                     {
                         if ((string)tagNames[i] == (string)renameEnum.Key)
                         {
-                            AddressList[i] = AddressList[i].Replace((string)renameEnum.Key,
-                                (string)renameEnum.Value);
+                            AddressList[i] = AddressList[i].Remove(AddressList[i].IndexOf(']') + 1,
+                                ((string)renameEnum.Key).Length).Insert(AddressList[i].IndexOf(']') + 1, (string)renameEnum.Value);
                             bAddressChanged = true;
                         }
                     }
