@@ -68,20 +68,19 @@ namespace BradeVel.Drivers.ROC_ETIP
                 return;
             }
             // as DataType's OK: a built-in type or a type in use is not changed
-            for (int i = 0; i < m_DriverStorage.DataTypeCount; i++)
+            string existing = m_DriverStorage.DataTypeNameInStorage(name);
+            if (existing != null)
             {
-                if (name.ToUpper() != m_DriverStorage.DataTypeName(i).ToUpper())
-                    continue;
-                if (i < m_DriverStorage.BaseTypeCount)
-                    MessageBox.Show(m_RM.GetString("BUILTIN_TYPE_NOT_CHANGABLE"), m_RM.GetString("IOI_TITLE_STRUCTURE_ERROR"),
-                        MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                else if (m_DriverStorage.IsDataTypeInUse((ushort)i))
-                    MessageBox.Show(m_RM.GetString("IOI_MSG_STRUCTURE_USED"), m_RM.GetString("IOI_TITLE_STRUCTURE_ERROR"),
-                        MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                else
-                    break;
-                tbName.Focus();
-                return;
+                int index = m_DriverStorage.DataTypeIndex(existing);
+                bool builtIn = index < m_DriverStorage.BaseTypeCount;
+                if (builtIn || m_DriverStorage.IsDataTypeInUse((ushort)index))
+                {
+                    MessageBox.Show(m_RM.GetString(builtIn ? "BUILTIN_TYPE_NOT_CHANGABLE" : "IOI_MSG_STRUCTURE_USED"),
+                        m_RM.GetString("IOI_TITLE_STRUCTURE_ERROR"), MessageBoxButtons.OK,
+                        builtIn ? MessageBoxIcon.Hand : MessageBoxIcon.Exclamation);
+                    tbName.Focus();
+                    return;
+                }
             }
             // an existing name is kept only when the user agrees to overwrite it
             if (!m_DriverStorage.AddCustomStringStruct(name, false, m_Size))

@@ -507,8 +507,9 @@ namespace BradeVel.Drivers.ROC_ETIP
                     {
                         if ((string)tagNames[i] == (string)renameEnum.Key)
                         {
-                            AddressList[i] = AddressList[i].Remove(AddressList[i].IndexOf(']') + 1,
-                                ((string)renameEnum.Key).Length).Insert(AddressList[i].IndexOf(']') + 1, (string)renameEnum.Value);
+                            int tagStart = AddressList[i].IndexOf(']') + 1;
+                            AddressList[i] = AddressList[i].Remove(tagStart, ((string)renameEnum.Key).Length)
+                                .Insert(tagStart, (string)renameEnum.Value);
                             bAddressChanged = true;
                         }
                     }
