@@ -872,7 +872,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				if (module == null)
 				{
 					// Has ignore list of module categories
-					if(m_ModuleIgnore.ContainsKey(strCatNum)) 
+					if(m_ModuleIgnore != null && m_ModuleIgnore.ContainsKey(strCatNum)) 
 					{
 						return MODULE_ERR.IGNORE;	// It's a defined but ignoreable module
 					}
@@ -1145,6 +1145,9 @@ namespace BradeVel.Drivers.ROC_ETIP
 							DeleteDataType(strParent, true);
 							ret = IsDataTypeInUse(dataType, out strParent);
 						} while (ret != DATATYPE_ERR.VALID && ret != DATATYPE_ERR.ERR_IN_USE);
+						// used by tags as well: delete them as above
+						if (ret == DATATYPE_ERR.ERR_IN_USE)
+							return DeleteDataType(dataType, out strParent, true);
 					}
 					ret = DATATYPE_ERR.VALID;
 				}

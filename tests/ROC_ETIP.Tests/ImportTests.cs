@@ -77,6 +77,11 @@ namespace ROC_ETIP.Tests
 			string path = Path.Combine(Path.GetTempPath(), "Rs.csv");
 			Export(page, path, 0);
 			Assert.Contains("remark,\"Version = RSLogix 5000 v37.00\"", File.ReadAllLines(path));
+			// fields past the table's columns on the first tag's row, and no line break after the last row
+			string[] lines = File.ReadAllLines(path);
+			int first = Array.FindIndex(lines, line => line.StartsWith("TAG,"));
+			lines[first] += ",a,b,c,d,e,f,g,h";
+			File.WriteAllText(path, string.Join("\r\n", lines));
 
 			ImportIntoNewBlock(page, path, ReplaceBlock);
 

@@ -103,6 +103,7 @@ namespace ROC_ETIP.Tests
 			DriverControl page = NodeWithBlock();
 			AddStructures(page, "Motor", "Run\tBOOL", "Line", "First\tMotor");
 			EditBlock(page, editor => Ui.Click(editor, "Add..."), form => FillTag(form, "L1", "Line", 0));
+			EditBlock(page, editor => Ui.Click(editor, "Add..."), form => FillTag(form, "M1", "Motor", 0));
 			var texts = EditBlock(page, editor =>
 			{
 				DataTypeMode(editor, "Motor");
@@ -116,6 +117,12 @@ namespace ROC_ETIP.Tests
 			DriverStorage storage = Saved(page);
 			Assert.NotNull(storage.GetDataType("Motor"));
 			Assert.NotNull(storage.GetDataType("Line"));
+
+			// forced, as a version change does: the structure using it and the tags of both go with it
+			Assert.Equal(DATATYPE_ERR.VALID, storage.DeleteDataType("Motor", true));
+			Assert.Null(storage.GetDataType("Line"));
+			Assert.Null(storage.GetTag("0000!M1"));
+			Assert.Null(storage.GetTag("0000!L1"));
 		}
 
 		[Fact]

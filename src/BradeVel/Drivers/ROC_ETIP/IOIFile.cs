@@ -415,7 +415,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
       int DataTypeBase = IOI_DATA_TYPE_BASE + (DataTypeIndex * IOI_DATA_TYPE_SIZE) + IOI_DATA_TYPE_NAME_OFFSET;
 
-      for (int i = 0; i < IOI_DATA_TYPE_SIZE; i++)
+      for (int i = 0; i < IOI_DATA_TYPE_NAME_MAX; i++)
       {
         char ch = (char)m_IOIData[DataTypeBase + i];
         if (ch == 0)
@@ -775,7 +775,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         if (this.IsValidTagName(dtMembersList[cnt * 2 + 1].ToString()) == false)
         {
             invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_SUB_NAME);  //サブアイテム名称が不正
-            return DATATYPE_ERR.ERR_NUM_SUB_ITEM;
+            return DATATYPE_ERR.ERR_SUB_NAME;
         }
 
         for (int scnt = 0; scnt < cnt; scnt++)
@@ -790,7 +790,15 @@ namespace BradeVel.Drivers.ROC_ETIP
         uint ulDim0;
         uint ulDim1;
         uint ulDim2;
-        strSubItemDataTypeName = this.SplitDataType(strSubItemDataTypeName, out ulDim0, out ulDim1, out ulDim2);
+        try
+        {
+          strSubItemDataTypeName = this.SplitDataType(strSubItemDataTypeName, out ulDim0, out ulDim1, out ulDim2);
+        }
+        catch (FormatException)
+        {
+          invalidDataTypes.Add(strTYPE_NAME, DATATYPE_ERR.ERR_ARRAY_DIM);  //配列数が不正
+          return DATATYPE_ERR.ERR_ARRAY_DIM;
+        }
 
         if (this.m_TblDataTypes.ContainsKey(strSubItemDataTypeName) == false)
         {
@@ -903,7 +911,16 @@ namespace BradeVel.Drivers.ROC_ETIP
           uint ulDim0;
           uint ulDim1;
           uint ulDim2;
-          strSubItemDataTypeName = this.SplitDataType(strSubItemDataTypeName, out ulDim0, out ulDim1, out ulDim2);
+          try
+          {
+            strSubItemDataTypeName = this.SplitDataType(strSubItemDataTypeName, out ulDim0, out ulDim1, out ulDim2);
+          }
+          catch (FormatException)
+          {
+              MessageBox.Show(m_rmString.GetString("IOI_MSG_STRUCTURE_DIMENSION"), m_rmString.GetString("IOI_TITLE_STRUCTURE_ERROR"),
+                            MessageBoxButtons.OK, MessageBoxIcon.Warning);
+              return false;
+          }
 
           if (this.m_TblDataTypes.ContainsKey(strSubItemDataTypeName) == false)
           {
@@ -1186,6 +1203,18 @@ namespace BradeVel.Drivers.ROC_ETIP
         return false;
       }
 
+      // 他のデータタイプのサブアイテムが参照しているとき
+      for (int cnt = 0; cnt < m_DataTypeCount; cnt++)
+      {
+        for (int scnt = 0; scnt < m_stDataTypeList[cnt].m_usThisNoOfSubItems; scnt++)
+        {
+          if (m_stDataTypeList[cnt].m_stSubItems[scnt].m_usDataType == DataTypeIndex)
+          {
+            return false;
+          }
+        }
+      }
+
       // データタイプを削除する
       m_DataTypeCount--;
       m_TblDataTypes.Remove(m_stDataTypeList[DataTypeIndex].m_strName);
@@ -1225,7 +1254,7 @@ namespace BradeVel.Drivers.ROC_ETIP
     /// </summary>
     public string Name
     {
-      get { return new string(m_chIOIFileName); }
+      get { return new string(m_chIOIFileName).TrimEnd('\0'); }
       set { m_chIOIFileName = value.ToCharArray(); }
     }
   }

@@ -48,7 +48,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
                     break;
                 case 3 :
                     if(((ulong)dim0 * (ulong)dim1 * (ulong)dim2) > uint.MaxValue) {
-                        nMaxValue = uint.MaxValue / (dim0 * dim1);
+                        nMaxValue = (uint)(uint.MaxValue / ((ulong)dim0 * (ulong)dim1));
                         return 3;
                     }
                     break;

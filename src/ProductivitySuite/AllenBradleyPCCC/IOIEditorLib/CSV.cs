@@ -118,7 +118,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
                 {
                     if(line == lMaxCulumn)
                     {
-                        break;
+                        continue;
                     }
                     if(valueData.ToString() == "")
                     {
@@ -136,6 +136,15 @@ namespace BradeVel.Drivers.ROC_ETIP {
                 {
                     valueData.Append(theChar);
                 }
+            }
+            // The last row without a line break.
+            if(line != 0 || valueData.Length != 0)
+            {
+                if(line != lMaxCulumn)
+                {
+                    row[line] = valueData.ToString();
+                }
+                csvDataTable.Rows.Add(row);
             }
             return csvDataTable;
         }

@@ -6,7 +6,7 @@ namespace BradeVel.Drivers.ROC_ETIP
     private ArrayList m_ArrayList;
 
     public DriverTagList(IComparer comparer)
-      : base()
+      : base(comparer)
     {
       m_ArrayList = new ArrayList();
     }
@@ -53,6 +53,10 @@ namespace BradeVel.Drivers.ROC_ETIP
       if(ContainsKey(oldkey))
       {
         int index = m_ArrayList.IndexOf(base[oldkey]);
+        if(ContainsKey(newkey) && IndexOfKey(newkey) != IndexOfKey(oldkey))
+        {
+          throw new System.ArgumentException("The key is already in the list.", "newkey");
+        }
         Remove(oldkey);
         base.Add(newkey, value);
         m_ArrayList.Insert(index, value);

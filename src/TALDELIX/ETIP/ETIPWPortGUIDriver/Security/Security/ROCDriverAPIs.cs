@@ -199,7 +199,9 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
                 RenameConflictDlg dlg = new RenameConflictDlg(renameTagList, renameDTList,
                     storage, readyAddTagList, readyAddDTList);
-                if (dlg.ShowDialog() != DialogResult.OK)
+                DialogResult result = dlg.ShowDialog();
+                dlg.Dispose();
+                if (result != DialogResult.OK)
                 {
                     renamedTags = null;
                     return false;
