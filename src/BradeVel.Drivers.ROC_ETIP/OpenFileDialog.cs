@@ -212,6 +212,8 @@ namespace BradeVel.Drivers.ROC_ETIP
             return;
           if (m_Type == OpenFileDialogType.OpenFile && !System.IO.File.Exists(path))
             return;
+          try { System.IO.Path.GetFullPath(path); }
+          catch (System.Exception) { return; }	// not a valid file name
           dlg.DialogResult = DialogResult.OK;
         };
 

@@ -28,6 +28,19 @@ namespace ROC_ETIP.Tests
 			Assert.NotNull(storage.GetTag("0001!LOCAL1"));
 		}
 	
+		[Fact]
+		public void TruncatedL5KFileIsReadToItsEnd()
+		{
+			DriverControl page = OpenNode(4);
+			string path = Path.Combine(Path.GetTempPath(), "Cut.L5K");
+			string text = File.ReadAllText(DataFile("Plant.L5K"));
+			File.WriteAllText(path, text.Substring(0, text.IndexOf("M1 : Motor := [0,0]") + 13));
+			var texts = ImportIntoNewBlock(page, path, Ui.Press("OK"));
+
+			Assert.StartsWith(Ui.Text("TAG_DATA_IMPORT_SUCCSES"), texts.Last());
+			Assert.Contains("0:M1:Motor", Tags(Saved(page)));
+		}
+
 		// Yes to a new block in place of the selected one; no log.
 		static void ReplaceBlock(Form form)
 		{

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
@@ -84,6 +85,7 @@ namespace ROC_ETIP.Tests
 					{
 						FillStructure(form, "", "A\tDINT");
 						FillStructure(form, "Pump", "A\tDINT\r\na\tINT");
+						FillStructure(form, "Pump", "A\tDINT[x]");
 					}
 					Ui.Click(form, "Cancel");
 				}
@@ -93,6 +95,7 @@ namespace ROC_ETIP.Tests
 
 			Assert.Contains(Ui.Text("STRUCTURE_NAME_LENGTH"), texts);
 			Assert.Contains(Ui.Text("SUBENTRY_REDUNDENT") + "a", texts);
+			Assert.Contains(Ui.Text("DATATYPE_HAS_NO_MEMBER"), texts);
 			Assert.True(stayedOpen);
 			Assert.Equal(1, Saved(page).GetDataType("Motor").SubItems.Count);
 		}
@@ -123,6 +126,37 @@ namespace ROC_ETIP.Tests
 			Assert.Null(storage.GetDataType("Line"));
 			Assert.Null(storage.GetTag("0000!M1"));
 			Assert.Null(storage.GetTag("0000!L1"));
+		}
+
+		[Fact]
+		public void EditThatIsNotAddedKeepsTheStructure()
+		{
+			DriverControl page = NodeWithBlock();
+			AddStructures(page, "Motor", "Run\tBOOL", "Valve", "Open\tBOOL");
+			var texts = EditBlock(page, editor =>
+			{
+				DataTypeMode(editor, "Motor");
+				Ui.Click(editor, "Edit...");
+			}, form =>
+			{
+				if (form is DataType)
+				{
+					// the name of the other structure typed in, then OK
+					ComboBox name = Ui.Find<ComboBox>(form, "comboName");
+					name.Focus();
+					name.Text = "Valve";
+					Ui.All(form).OfType<Button>().First(b => b.Text == "OK").Focus();
+					Ui.Click(form, "OK");
+					Ui.Click(form, "Cancel");
+				}
+				else
+					Ui.Click(form, Ui.MessageText(form) == Ui.Text("IOI_MSG_STRUCTURE_EXISTS") ? "No" : "OK");
+			});
+
+			Assert.Contains(Ui.Text("IOI_MSG_STRUCTURE_EXISTS"), texts);
+			DriverStorage storage = Saved(page);
+			Assert.Equal("Run", ((SubEntry)storage.GetDataType("Motor").SubItems[0]).Name);
+			Assert.Equal("Open", ((SubEntry)storage.GetDataType("Valve").SubItems[0]).Name);
 		}
 
 		[Fact]

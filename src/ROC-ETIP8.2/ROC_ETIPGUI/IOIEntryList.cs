@@ -389,7 +389,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       string strTmp;
       int columnIndex = 0;
       bool bret = false;
-      while ("" != (strTmp = dtRow.ItemArray[columnIndex++].ToString()))
+      while (columnIndex < dtRow.ItemArray.Length && "" != (strTmp = dtRow.ItemArray[columnIndex++].ToString()))
       {
         if (strTmp.IndexOf(strKeyValue) != -1)
         {
@@ -902,7 +902,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                   for (int index = 0; index < failedDataTypeList.Count; index++)
                   {
                     ArrayList subList = failedDataTypeList[index] as ArrayList;
-                    for (int subIndex = 1; subIndex < subList.Count; subIndex += 2)
+                    for (int subIndex = 2; subIndex < subList.Count; subIndex += 2)
                     {
                       string subName = (string)subList[subIndex];
                       subName = DriverStorage.RemoveArrayData(subName);

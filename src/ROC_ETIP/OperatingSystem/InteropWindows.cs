@@ -8,17 +8,14 @@ using System.Windows.Forms;
 namespace BradeVel.Drivers.ROC_ETIP
 {
   #region WIN32 Interop structures
-  [StructLayout(LayoutKind.Explicit)]
+  [StructLayout(LayoutKind.Sequential)]
   internal struct NMHDR
   {
-    [FieldOffset(0)]
     public IntPtr hWndFrom;
 
-    [FieldOffset(4)]
-    public ushort idFrom;
+    public UIntPtr idFrom;
 
-    [FieldOffset(8)]
-    public ushort code;
+    public uint code;
   }
 
   internal struct RECT

@@ -573,6 +573,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
 			// Figure out if this will not just be a "modify" but also a switch between
 			// user defined and metadefined.
+			ArrayList origArg = null;
 			if (m_OrigName != "")
 			{
 				// find ':' in both new an old datatypename
@@ -637,6 +638,20 @@ namespace BradeVel.Drivers.ROC_ETIP
 					}
 				}
 
+				// Keep the original type, to add it again if the modified one can't be added.
+				DataTypeEntry origEntry = m_DriverStorage.GetDataType(m_OrigName);
+				origArg = new ArrayList();
+				origArg.Add(origEntry.Name);
+				if (origEntry.CustomStringSize != 0)
+				{
+					origArg.Add("!!!");
+					origArg.Add(origEntry.CustomStringSize.ToString());
+				}
+				foreach (SubEntry sub in origEntry.SubItems)
+				{
+					origArg.Add(sub.Name);
+					origArg.Add(m_DriverStorage.DataTypeName(sub.DataType) + (sub.ArrayDim > 0 ? "[" + sub.ArrayDim + "]" : ""));
+				}
 				m_DriverStorage.DeleteDataType(m_OrigName, true);
 			}
 
@@ -650,6 +665,11 @@ namespace BradeVel.Drivers.ROC_ETIP
 			{
 				this.DialogResult = DialogResult.OK;
 				Close();
+			}
+			else if (origArg != null)
+			{
+				bool bInUseChanged;
+				m_DriverStorage.AddDataType(origArg, out bInUseChanged);
 			}
 		}
 
@@ -665,6 +685,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				uint len = (uint)rows.Length;
 				int arrayBracket, arrayBracketClose;
 				string arrayDim;
+				ushort arrayDimValue;
 				this.m_DataTable.Clear();
 
 				bool bInvalidType = false;
@@ -694,6 +715,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 						else
 						{	// OK, get the number to see if this is an array
 							arrayDim = dataType.Substring(arrayBracket + 1, arrayBracketClose - arrayBracket - 1);
+							if (!ushort.TryParse(arrayDim, out arrayDimValue))
+								continue;	// Bad array size: ignore the row
 							newRow["Array"] = arrayDim;
 
 							// Cut off the array indices from the typeName
@@ -853,6 +876,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				Font valueFont = new Font(comboName.Font, FontStyle.Bold);
 				SizeF valueSize = e.Graphics.MeasureString(this.comboName.Items[e.Index].ToString(), valueFont);
 				m_CBItemHeight = (int)Math.Ceiling(valueSize.Height);
+				valueFont.Dispose();
 				comboName.ItemHeight = m_CBItemHeight;
 			}
 

@@ -62,6 +62,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
                     sw.WriteLine("remark" + szSeparator + "\"Owner = " + info.GetValue("RegisteredOwner") + "\"");
                     sw.WriteLine("remark" + szSeparator + "\"Company = " + info.GetValue("RegisteredOrganization") + "\"");
+                    info.Close();
 
                     if (m_DriverStorage.PLCVersion == 13) {
                         sw.WriteLine("0.2");
@@ -139,6 +140,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
                     sw.WriteLine("remark" + szSeparator + "\"Owner = " + info.GetValue("RegisteredOwner") + "\"");
                     sw.WriteLine("remark" + szSeparator + "\"Company = " + info.GetValue("RegisteredOrganization") + "\"");
+                    info.Close();
 
                     sw.WriteLine("DATATYPE" + szSeparator + "NAME" + szSeparator + "MEMBERNAME" + szSeparator + "MEMBERTYPE");
 

@@ -373,6 +373,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				if (nMaxWidth < nCurWidth)
 					nMaxWidth = nCurWidth;
 			}
+			g.Dispose();
 			nMaxWidth += (10);
 			if (nMaxWidth > nWidth)
 				lbEntryList.HorizontalExtent = nMaxWidth;
@@ -679,6 +680,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 
 			e.Graphics.DrawString(lbEntryList.Items[e.Index].ToString(), 
 				drawFont, foreBrush, (RectangleF) e.Bounds);
+			if (drawFont != lbEntryList.Font)
+				drawFont.Dispose();
 		}
 
 		private void lbEntryList_DoubleClick(object sender, System.EventArgs e)

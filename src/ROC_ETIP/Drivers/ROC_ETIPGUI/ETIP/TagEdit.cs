@@ -731,6 +731,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 			m_TagEntry.DataType = (ushort)itemSelected.Index;
 			m_TagEntry.Name = tbTagName.Text;
 			m_TagEntry.IsDisabled = !chkEnable.Checked;
+			m_bInUseChanged = !m_bStopTrackInUse && m_TagEntry.IsInUse;
 			
 			uint tag_leaf_count = 0;
 			for(int tagIndex = 0; tagIndex < m_DriverStorage.TagCount; ++tagIndex)

@@ -513,6 +513,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 strTag = m_ListTag[index] as string;
                 if (strTag.IndexOf("!!!") != -1)
                 {
+                    strTag = null;
                     continue;
                 }
                 dataType = ushort.Parse(strTag.Substring(0, strTag.IndexOf("!")), NumberStyles.AllowHexSpecifier);
@@ -818,8 +819,10 @@ namespace BradeVel.Drivers.ROC_ETIP
         {
             if (curLine.LastIndexOf(endMark) != (curLine.Length - 1))
             {
-                while ((curLine += sr.ReadLine().Trim()) != null)
+                string nextLine;
+                while ((nextLine = sr.ReadLine()) != null)
                 {
+                    curLine += nextLine.Trim();
                     if (curLine.LastIndexOf(endMark) == (curLine.Length - 1))
                     {
                         break;
@@ -833,7 +836,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         {
             if (curLine.LastIndexOf(endMark) != (curLine.Length - 1))
             {
-                while ((curLine = sr.ReadLine().Trim()) != null)
+                while ((curLine = sr.ReadLine()?.Trim()) != null)
                 {
                     if (curLine.LastIndexOf(endMark) == (curLine.Length - 1))
                     {
