@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
@@ -145,7 +144,7 @@ namespace ROC_ETIP.Tests
 					ComboBox name = Ui.Find<ComboBox>(form, "comboName");
 					name.Focus();
 					name.Text = "Valve";
-					Ui.All(form).OfType<Button>().First(b => b.Text == "OK").Focus();
+					Ui.Find<Button>(form, "btOK").Focus();
 					Ui.Click(form, "OK");
 					Ui.Click(form, "Cancel");
 				}
