@@ -533,7 +533,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				}
 			}
 
-			bool identifiedThat = false;
+			bool bExistingType = false;
 
 			if (m_OrigName == "" || arg[0].ToString().ToUpper() != m_OrigName.ToUpper())
 			{
@@ -543,7 +543,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 					if (arg[0].ToString().ToUpper() == m_DriverStorage.DataTypeName((int) i).ToUpper()) {
 						arg[0] = m_DriverStorage.DataTypeName((int) i);
 						comboName.Text = arg[0].ToString();
-						identifiedThat = true;
+						bExistingType = true;
 						typeIndex = i;
 						break;
 					}
@@ -551,7 +551,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			}
 
 			// Prevent user from modifying an existing built-in type.
-			if (identifiedThat && typeIndex < m_DriverStorage.BaseTypeCount)
+			if (bExistingType && typeIndex < m_DriverStorage.BaseTypeCount)
 			{
 				MessageBox.Show(m_RM.GetString("BUILTIN_TYPE_NOT_CHANGABLE"), m_RM.GetString("IOI_TITLE_STRUCTURE_ERROR"),
 					MessageBoxButtons.OK, MessageBoxIcon.Hand
@@ -561,7 +561,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			}
 
 			// Prevent user from modifying an existing data type which is being used.
-			if (identifiedThat && m_DriverStorage.IsDataTypeInUse((ushort) typeIndex))
+			if (bExistingType && m_DriverStorage.IsDataTypeInUse((ushort) typeIndex))
 			{
 				MessageBox.Show(m_RM.GetString("IOI_MSG_STRUCTURE_USED"), m_RM.GetString("IOI_TITLE_STRUCTURE_ERROR"),
 					MessageBoxButtons.OK, MessageBoxIcon.Exclamation
@@ -658,7 +658,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			// determine if to create a new type Id or to reuse the one from a predefined type.
 			bool bNewId = false;
 			if (((comboName.Text.ToUpper() != m_DataTypeName.ToUpper()) && m_DataTypeName != "")
-				|| (!identifiedThat && m_DataTypeName == ""))
+				|| (!bExistingType && m_DataTypeName == ""))
 				bNewId = true;
 
 			if (m_DriverStorage.AddDataType(arg, bNewId, out typeIndex))

@@ -76,8 +76,6 @@ namespace BradeVel.Drivers.ROC_ETIP {
 		// Function
 		// -----------------------------
 		//
-		// MessageBeep(0) of user32.dll, which SystemSounds.Beep plays where there is no user32.dll
-		static int MessageBeep(uint n) { System.Media.SystemSounds.Beep.Play(); return 1; }
 
 		private bool m_bUpdateText = true;
 		private bool m_bUpdateSelection = true;
@@ -1484,14 +1482,14 @@ namespace BradeVel.Drivers.ROC_ETIP {
 				if( ComboDeviceType.SelectedIndex == -1 ) {
 					ComboDeviceType.SelectAll();
 					ComboDeviceType.Focus();
-					MessageBeep(0);
+					System.Media.SystemSounds.Beep.Play();
 					return;
 				}
 
 				if( EditAddress.Text.Length   <= 0 || this.UpdateData( true ) != 0 ) {
 					EditAddress.SelectAll();
 					EditAddress.Focus();
-					MessageBeep(0);
+					System.Media.SystemSounds.Beep.Play();
 					return;
 				}
 			}
@@ -1501,7 +1499,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 				if( tbTagName.Text.Length <= 0 || this.UpdateData( true ) != 0 ) {
 					tbTagName.SelectAll();
 					tbTagName.Focus();
-					MessageBeep(0);
+					System.Media.SystemSounds.Beep.Play();
 					return;
 				}
 			}
@@ -2991,7 +2989,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 			{
 				tbTagName.SelectAll();
 				tbTagName.Focus();
-				MessageBeep(0);
+				System.Media.SystemSounds.Beep.Play();
 				return;
 			}
 			PerformClosed( this, new System.EventArgs() );

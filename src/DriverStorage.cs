@@ -86,7 +86,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 		static Hashtable m_ModuleIgnore = null;
 		ushort m_PlcSeries;
 
-		#region natvie attribute
+		#region native attribute
 		public string Name
 		{
 			get {	return m_Name;}
@@ -1634,22 +1634,22 @@ namespace BradeVel.Drivers.ROC_ETIP
 			if (m_DataTypeNameToIndex.ContainsKey(strDataType))
 				return true;
 
-			Module modlule = null;
+			Module module = null;
 			if (strRevision != null)
 			{
 				string key = strCatNum + "!" + strRevision;
-				modlule = (Module) m_ModuleDefine[key];
+				module = (Module) m_ModuleDefine[key];
 			}
 			
-			if (modlule == null)
+			if (module == null)
 			{
-				modlule = (Module) m_ModuleDefine[strCatNum];
-				if (modlule == null)
+				module = (Module) m_ModuleDefine[strCatNum];
+				if (module == null)
 					return false;
 			}
 			
 			// DataTypesVarにDataType定義があるかを確認
-			Hashtable dts = modlule.DataTypesVar;
+			Hashtable dts = module.DataTypesVar;
 			if(!dts.ContainsKey(strFormat))
 				return false;
 			VarDataType varDataType = dts[strFormat] as VarDataType;
@@ -2455,8 +2455,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 				{
 					ArrayList members = new ArrayList((ArrayList)m_PredefinedDT[dt.Name]);
 					members.Insert(0, dt.Name);
-					bool bTest = false;
-					AddDataType(members, out bTest);
+					bool bInUseChanged = false;
+					AddDataType(members, out bInUseChanged);
 				}
 				else if (status == PREDEFINED_VERSION_STATUS.REMOVED)
 				{

@@ -338,16 +338,16 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
               SubEntry tmpSubEntry = (SubEntry)dtEntry.SubItems[i];
               DataTypeEntry tmpDTEntry = m_DriverStorage.GetDataType((int)tmpSubEntry.DataType);
-              string subntryNameText;
+              string subEntryNameText;
               if (tmpSubEntry.ArrayDim != 0)
               {
-                subntryNameText = string.Format("{0}[{1}]", tmpDTEntry.Name, tmpSubEntry.ArrayDim);
+                subEntryNameText = string.Format("{0}[{1}]", tmpDTEntry.Name, tmpSubEntry.ArrayDim);
               }
               else
               {
-                subntryNameText = tmpDTEntry.Name;
+                subEntryNameText = tmpDTEntry.Name;
               }
-              if (subntryNameText != (string)dataTypeList[(i + 1) * 2])
+              if (subEntryNameText != (string)dataTypeList[(i + 1) * 2])
               {
                 bReplace = true;
                 break;

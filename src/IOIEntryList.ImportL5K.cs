@@ -715,7 +715,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
                     this.m_DriverStorage.GetTagNames(out tagNames);
                     bool bNewScope = bImportControllerOnly;
-                	bool bunqPhase = false; 
+                	bool bFromV16 = false; 
 
                     System.Globalization.CultureInfo invariantinfo = new CultureInfo(@"en-US", false);
 
@@ -735,7 +735,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                                 {
                                     return false;
                                 }
-                                bunqPhase = (versionNew == 16);
+                                bFromV16 = (versionNew == 16);
                                 section = FILE_SECTION.DATATYPES;
                                 continue;
                             }
@@ -845,7 +845,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
                         if (section == FILE_SECTION.AOI_DATATYPE)
                         {
-                            if ((tempList = ReadAOIDataType(sr, curLine, bunqPhase, arrayLimitReachedList)) != null)
+                            if ((tempList = ReadAOIDataType(sr, curLine, bFromV16, arrayLimitReachedList)) != null)
                                 ImportDataType(tempList, failedDependentList, unsupportedList, dataTypeNames,
                                     failedDependentNameList, reNamedPList, range, true, bForceUpdate, ref succeedStruct);
 

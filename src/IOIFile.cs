@@ -525,41 +525,41 @@ namespace BradeVel.Drivers.ROC_ETIP
           if (start_index != -1)
           {
             dataStr = this.m_strStandardDataTypes[i][2 + j * 2].Substring(0, start_index);
-            string dussStr = this.m_strStandardDataTypes[i][2 + j * 2].Substring(start_index + 1);
-            start_index = dussStr.IndexOf(',');
+            string dimStr = this.m_strStandardDataTypes[i][2 + j * 2].Substring(start_index + 1);
+            start_index = dimStr.IndexOf(',');
             if (start_index == -1)
             {
-              start_index = dussStr.IndexOf(']');
+              start_index = dimStr.IndexOf(']');
               if (start_index == -1)
               {
                 continue;
               }
-              ulDim0 = uint.Parse(dussStr.Substring(0, start_index));
+              ulDim0 = uint.Parse(dimStr.Substring(0, start_index));
             }
             else
             {
-              ulDim0 = uint.Parse(dussStr.Substring(0, start_index));
-              dussStr = dussStr.Substring(start_index + 1);
-              start_index = dussStr.IndexOf(',');
+              ulDim0 = uint.Parse(dimStr.Substring(0, start_index));
+              dimStr = dimStr.Substring(start_index + 1);
+              start_index = dimStr.IndexOf(',');
               if (start_index == -1)
               {
-                start_index = dussStr.IndexOf(']');
+                start_index = dimStr.IndexOf(']');
                 if (start_index == -1)
                 {
                   continue;
                 }
-                ulDim1 = uint.Parse(dussStr.Substring(0, start_index));
+                ulDim1 = uint.Parse(dimStr.Substring(0, start_index));
               }
               else
               {
-                ulDim1 = uint.Parse(dussStr.Substring(0, start_index));
-                dussStr = dussStr.Substring(start_index + 1);
-                start_index = dussStr.IndexOf(']');
+                ulDim1 = uint.Parse(dimStr.Substring(0, start_index));
+                dimStr = dimStr.Substring(start_index + 1);
+                start_index = dimStr.IndexOf(']');
                 if (start_index == -1)
                 {
                   continue;
                 }
-                ulDim2 = uint.Parse(dussStr.Substring(0, start_index));
+                ulDim2 = uint.Parse(dimStr.Substring(0, start_index));
               }
             }
           }

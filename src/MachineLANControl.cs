@@ -41,7 +41,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             MICRO_800_NATIVE
         };
 
-        private ResourceManager m_MyrmString;
+        private ResourceManager m_rmString;
 
         private ushort m_CurModel;
         private ushort m_EXTFileIndex;
@@ -103,13 +103,13 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             Group = "guimachinesio";
 
-            string strMyrmString = string.Format("{0}.String", GetType().Namespace);
-            m_MyrmString = new ResourceManager(strMyrmString, Assembly.GetExecutingAssembly());
+            string strResourceBase = string.Format("{0}.String", GetType().Namespace);
+            m_rmString = new ResourceManager(strResourceBase, Assembly.GetExecutingAssembly());
 
             // initialize tag - title list
             m_TitleTbl[string.Format("[node],{0}", "model")] = lbSeries.Text;
             m_TitleTbl[string.Format("[node],{0}", "IPAddress")] = lbIPAddress.Text;
-            m_TitleTbl[string.Format("[node],{0}", "EnableSlot")] = m_MyrmString.GetString("LABEL_TEXT_ENABLE_SLOT");
+            m_TitleTbl[string.Format("[node],{0}", "EnableSlot")] = m_rmString.GetString("LABEL_TEXT_ENABLE_SLOT");
             m_TitleTbl[string.Format("[node],{0}", "SlotNumber")] = lbSlotNumber.Text;
             m_TitleTbl[string.Format("[node],{0}", "IOIFile")] = lbIOIFile.Text;
             m_TitleTbl[string.Format("[node],{0}", ROC_ETIP_COMSYS_KEY_COMPATIBLE)] = tbCompatibleSetting.Text;
@@ -444,10 +444,10 @@ namespace BradeVel.Drivers.ROC_ETIP
                     if (m_api[string.Format("[node],{0}", "IOIFile")] != null)
                     {
                         string tmpModelName;
-                        int tmpbUsedCount;
+                        int tmpRefCount;
                         for (ushort i = ROC_ETIP_IOIFILEINDEX_MIN; i < ROC_ETIP_IOIFILEINDEX_MAX; i++)
                         {
-                            m_EXTFile.GetEXTModelInfo(i, out tmpModelName, out tmpbUsedCount);
+                            m_EXTFile.GetEXTModelInfo(i, out tmpModelName, out tmpRefCount);
                             if (tmpModelName == m_api[string.Format("[node],{0}", "IOIFile")].ToString())
                                 m_EXTFile.ReleaseModel(i, (ushort)cbPlcSeries.SelectedIndex);
                         }
@@ -466,13 +466,13 @@ namespace BradeVel.Drivers.ROC_ETIP
                         if (tmpModelName != null && tmpModelName.Length > 0 && nUserN < 1)
                         {
                             if (strUnlockFileList == null)
-                                strUnlockFileList = (string)m_MyrmString.GetString("IOI_MSG_DELETE_FILE");
+                                strUnlockFileList = (string)m_rmString.GetString("IOI_MSG_DELETE_FILE");
                             strUnlockFileList += "\r\n\t" + tmpModelName;
                         }
                     }
                     if (strUnlockFileList != null)
                     {
-                        if (System.Windows.Forms.MessageBox.Show(strUnlockFileList, m_MyrmString.GetString("IOI_TITLE_DELETE_FILE"),
+                        if (System.Windows.Forms.MessageBox.Show(strUnlockFileList, m_rmString.GetString("IOI_TITLE_DELETE_FILE"),
                                                                  MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                             == DialogResult.Yes)
                         {
@@ -512,7 +512,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                             iCat >>= 8;
                             iCat += ROC_ETIP_IOIFILEINDEX_MIN;
                             if (m_InitModel != iCat)
-                                System.Windows.Forms.MessageBox.Show(m_MyrmString.GetString("RETRY_SERIES_CHANGE"), m_MyrmString.GetString("RETRY_CHANGE"),
+                                System.Windows.Forms.MessageBox.Show(m_rmString.GetString("RETRY_SERIES_CHANGE"), m_rmString.GetString("RETRY_CHANGE"),
                                                                       MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                             if (DriverProperty.IsSupportRenameVariable(m_api) == true && m_ChangedModel == IOI_CHANGED_VALUE.RENAMED)
@@ -567,7 +567,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             DDX_Text(bSave, ipControl, string.Format("[node],{0}", "IPAddress"));
             DDX_Check(bSave, chCompactLogixDirect, string.Format("[node],{0}", "CompactLogixDirect"));
 
-            chEnableSlot.Text = m_MyrmString.GetString("LABEL_TEXT_ENABLE_SLOT");
+            chEnableSlot.Text = m_rmString.GetString("LABEL_TEXT_ENABLE_SLOT");
             DDX_Check(bSave, chEnableSlot, string.Format("[node],{0}", "EnableSlot"));
             chEnableSlot.Text = "";
 
@@ -687,8 +687,8 @@ namespace BradeVel.Drivers.ROC_ETIP
             if (m_bEnableEdit == false && cbPlcSeries.SelectedIndex >= ROC_ETIP_IOIFILEINDEX_MIN
                 && tmpIOIFile < ROC_ETIP_IOIFILEINDEX_MIN)
             {
-                System.Windows.Forms.MessageBox.Show(string.Format(m_MyrmString.GetString("IOI_MSG_CANNOT_CREATE_IOI"), cbPlcSeries.SelectedItem.ToString()),
-                                                    m_MyrmString.GetString("Name") + " : " + ((string)m_api["@string@appname"]).ToString(),
+                System.Windows.Forms.MessageBox.Show(string.Format(m_rmString.GetString("IOI_MSG_CANNOT_CREATE_IOI"), cbPlcSeries.SelectedItem.ToString()),
+                                                    m_rmString.GetString("Name") + " : " + ((string)m_api["@string@appname"]).ToString(),
                                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 cbPlcSeries.SelectedIndex = tmpIOIFile;
                 return;
@@ -818,7 +818,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
                 if (count == 0 || cbIOIFile.SelectedIndex == -1)
                 {
-                    System.Windows.Forms.MessageBox.Show(m_MyrmString.GetString("NO_TAG_DATA_ERROR"), m_MyrmString.GetString("TAG_DATA_ERROR_TITLE"),
+                    System.Windows.Forms.MessageBox.Show(m_rmString.GetString("NO_TAG_DATA_ERROR"), m_rmString.GetString("TAG_DATA_ERROR_TITLE"),
                                                          MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     btImport.Focus();
                     return 0xffffffff;
@@ -877,7 +877,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         {
             if (cbIOIFile.SelectedIndex != -1)  // exists model data
             {
-                if (System.Windows.Forms.MessageBox.Show(m_MyrmString.GetString("IOI_MSG_WARN_NEW_DATA_BLOCK"), m_MyrmString.GetString("IOI_TITLE_NEW_TAG_BLOCK"),
+                if (System.Windows.Forms.MessageBox.Show(m_rmString.GetString("IOI_MSG_WARN_NEW_DATA_BLOCK"), m_rmString.GetString("IOI_TITLE_NEW_TAG_BLOCK"),
                                                          MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                     return;
             }
@@ -934,7 +934,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             if (cbIOIFile.SelectedIndex != -1)  // exists model data
             {
-                if (System.Windows.Forms.MessageBox.Show(m_MyrmString.GetString("IOI_MSG_WARN_IMP_DATA_BLOCK"), m_MyrmString.GetString("IOI_TITLE_IMP_TAG_BLOCK"),
+                if (System.Windows.Forms.MessageBox.Show(m_rmString.GetString("IOI_MSG_WARN_IMP_DATA_BLOCK"), m_rmString.GetString("IOI_TITLE_IMP_TAG_BLOCK"),
                                                             MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                     return;
                 if (m_bStopTrackingInUseTagList == false)
@@ -949,11 +949,11 @@ namespace BradeVel.Drivers.ROC_ETIP
             OFDPanelEx_CSVSeparator OFDCSVSeparatorPanel = new OFDPanelEx_CSVSeparator(false);
 
             if (cbPlcSeries.SelectedIndex == (ushort)ROC_ETIP_SERIES.MICRO_800_NATIVE)
-                importFileDlg = new OpenFileDialog(this, "", "", m_MyrmString.GetString("ImportFileDialog.Micro800Filter"),
-                                                    m_MyrmString.GetString("ImportFileDialog.Title"), OFDPanel, OFDCSVSeparatorPanel, 0);
+                importFileDlg = new OpenFileDialog(this, "", "", m_rmString.GetString("ImportFileDialog.Micro800Filter"),
+                                                    m_rmString.GetString("ImportFileDialog.Title"), OFDPanel, OFDCSVSeparatorPanel, 0);
             else
-                importFileDlg = new OpenFileDialog(this, "", "", m_MyrmString.GetString("ImportFileDialog.Filter"),
-                                                    m_MyrmString.GetString("ImportFileDialog.Title"), OFDPanel, OFDCSVSeparatorPanel, 0);
+                importFileDlg = new OpenFileDialog(this, "", "", m_rmString.GetString("ImportFileDialog.Filter"),
+                                                    m_rmString.GetString("ImportFileDialog.Title"), OFDPanel, OFDCSVSeparatorPanel, 0);
 
             if (importFileDlg.Show() == false)
             {
@@ -1043,7 +1043,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
                 btImport.Visible = false;
                 btNew.Enabled = false;
-                btEdit.Text = m_MyrmString.GetString("IOI_EDIT_VIEW");
+                btEdit.Text = m_rmString.GetString("IOI_EDIT_VIEW");
                 cbIOIFile.DropDownStyle = ComboBoxStyle.DropDownList;
             }
 
@@ -1061,8 +1061,8 @@ namespace BradeVel.Drivers.ROC_ETIP
                 btImport.Visible = m_bEnableEdit;
                 btNew.Enabled = m_bEnableEdit;
 
-                System.Windows.Forms.MessageBox.Show(string.Format(m_MyrmString.GetString("IOI_MSG_NATIVE_PS"), cbPlcSeries.SelectedItem.ToString(), lbIOIFile.Text),
-                                                      m_MyrmString.GetString("Name") + " : " + ((string)m_api["@string@appname"]).ToString(),
+                System.Windows.Forms.MessageBox.Show(string.Format(m_rmString.GetString("IOI_MSG_NATIVE_PS"), cbPlcSeries.SelectedItem.ToString(), lbIOIFile.Text),
+                                                      m_rmString.GetString("Name") + " : " + ((string)m_api["@string@appname"]).ToString(),
                                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }

@@ -580,12 +580,12 @@ namespace BradeVel.Drivers.ROC_ETIP {
 			if(m_TagIndex != -1)// If the tag is editted
 				{
 				// Check for ud to md or md to ud change
-				int indexyourInputNew = tbTagName.Text.IndexOf(':');    // in the input being entered
-				int indexyourInputOld = m_TagEntry.Name.IndexOf(':');
+				int colonIndexNew = tbTagName.Text.IndexOf(':');    // in the input being entered
+				int colonIndexOld = m_TagEntry.Name.IndexOf(':');
 				string strMsgToDisplay = null;
-				if ((indexyourInputNew != -1) && (indexyourInputOld == -1))
+				if ((colonIndexNew != -1) && (colonIndexOld == -1))
 					strMsgToDisplay = m_RM.GetString("UD2MD_NAME_EXCHANGE");
-				else if ((indexyourInputNew == -1) && (indexyourInputOld != -1))
+				else if ((colonIndexNew == -1) && (colonIndexOld != -1))
 					strMsgToDisplay = m_RM.GetString("MD2UD_NAME_EXCHANGE");
 				if (strMsgToDisplay != null)  
 				{

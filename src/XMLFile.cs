@@ -61,11 +61,11 @@ namespace BradeVel.Drivers.ROC_ETIP
       {
         // The xml file exists.
         FileStream fs;
-        XmlSerializer CE_serializer = new XmlSerializer(typeof(CEtherNetIPNativeSettings));
+        XmlSerializer serializer = new XmlSerializer(typeof(CEtherNetIPNativeSettings));
 
         fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
 
-        CEtherNetIPNativeSettings myXMlSetting;
+        CEtherNetIPNativeSettings settings;
         try
         {
           XmlReaderSettings readerSettings = new XmlReaderSettings();
@@ -74,7 +74,7 @@ namespace BradeVel.Drivers.ROC_ETIP
           XmlReader reader = XmlReader.Create(fs, readerSettings);
 
           // Call the Deserialize method and cast to the object type.
-          myXMlSetting = (CEtherNetIPNativeSettings)CE_serializer.Deserialize(reader);
+          settings = (CEtherNetIPNativeSettings)serializer.Deserialize(reader);
         }
         catch
         {
@@ -84,22 +84,22 @@ namespace BradeVel.Drivers.ROC_ETIP
         }
         fs.Close();
 
-        if ((UInt32)myXMlSetting.MaxTagCount >= TAG_COUNT_MIN &&
-            (UInt32)myXMlSetting.MaxTagCount <= TAG_COUNT_MAX)
+        if (settings.MaxTagCount >= TAG_COUNT_MIN &&
+            settings.MaxTagCount <= TAG_COUNT_MAX)
         {
-          m_MaxTagCount = (UInt32)myXMlSetting.MaxTagCount;
+          m_MaxTagCount = settings.MaxTagCount;
         }
 
-        if ((UInt32)myXMlSetting.MaxEXTFileSize >= 5 &&
-            (UInt32)myXMlSetting.MaxEXTFileSize <= 1024)
+        if (settings.MaxEXTFileSize >= 5 &&
+            settings.MaxEXTFileSize <= 1024)
         {
-          m_ulMaxEXTFileSize = (UInt32)myXMlSetting.MaxEXTFileSize * 1024;
+          m_ulMaxEXTFileSize = settings.MaxEXTFileSize * 1024;
         }
 
-        if ((UInt32)myXMlSetting.DefPLCVersion >= PLC_VERSION_MIN &&
-            (UInt32)myXMlSetting.DefPLCVersion <= PLC_VERSION_MAX)
+        if (settings.DefPLCVersion >= PLC_VERSION_MIN &&
+            settings.DefPLCVersion <= PLC_VERSION_MAX)
         {
-          m_ulDefPLCVersion = (UInt32)myXMlSetting.DefPLCVersion;
+          m_ulDefPLCVersion = settings.DefPLCVersion;
         }
       }
     }
