@@ -1260,7 +1260,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 			ushort	ELEM;
 			byte	SBEL;
 			byte	SLOT;
-			if( m_Tbl.Count == 0 ) return (uint)0xFFFFFFFF;
+			if( m_Tbl.Count == 0 ) return 0xFFFFFFFF;
 
 			if( bSave ) {
 				if( this.Group == "guibitdevice" )	bBitFlag = true;
@@ -1457,7 +1457,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 				return DoDataExchange( bSave );
 			}
 
-			return (uint)0xFFFFFFFF;
+			return 0xFFFFFFFF;
 		}
 		private void DeviceControl_Load(object sender, System.EventArgs e)
 		{
@@ -1620,13 +1620,13 @@ namespace BradeVel.Drivers.ROC_ETIP {
 				case "guidsystemdevice":
 					if(usPLCSeries == 2) {
 						this.ComboDeviceType.Items.Add( "INT" );
-						m_Tbl[ (int)0x10 ] = (string)"INT";
-						m_Tbl2[ (int)0x10 ] = (string)"";
+						m_Tbl[ 0x10 ] = "INT";
+						m_Tbl2[ 0x10 ] = "";
 					}
 					else {
 						this.ComboDeviceType.Items.Add( "N" );
-						m_Tbl[ (int)0x00 ] = (string)"N";
-						m_Tbl2[ (int)0x00 ] = (string)"";
+						m_Tbl[ 0x00 ] = "N";
+						m_Tbl2[ 0x00 ] = "";
 					}
 
 					this.lbSubElementDelimiter.Text = ".";
@@ -1647,29 +1647,29 @@ namespace BradeVel.Drivers.ROC_ETIP {
 							ComboDeviceType.Items.Add( "N" );
 							ComboDeviceType.Items.Add( "A" );
 
-							m_Tbl[ (int)0x80 ] = (string)"I"; m_Tbl2[ (int)0x80 ] = (string)"";
-							m_Tbl[ (int)0x81 ] = (string)"O"; m_Tbl2[ (int)0x81 ] = (string)"";
-							m_Tbl[ (int)0x82 ] = (string)"B"; m_Tbl2[ (int)0x82 ] = (string)"";
-							m_Tbl[ (int)0x83 ] = (string)"S"; m_Tbl2[ (int)0x83 ] = (string)"";
-							m_Tbl[ (int)0xE0 ] = (string)"T"; m_Tbl2[ (int)0xE0 ] = (string)"EN";
-							m_Tbl[ (int)0xE1 ] = (string)"T"; m_Tbl2[ (int)0xE1 ] = (string)"TT";
-							m_Tbl[ (int)0xE2 ] = (string)"T"; m_Tbl2[ (int)0xE2 ] = (string)"DN";
-							m_Tbl[ (int)0xE3 ] = (string)"C"; m_Tbl2[ (int)0xE3 ] = (string)"CU";
-							m_Tbl[ (int)0xE4 ] = (string)"C"; m_Tbl2[ (int)0xE4 ] = (string)"CD";
-							m_Tbl[ (int)0xE5 ] = (string)"C"; m_Tbl2[ (int)0xE5 ] = (string)"DN";
-							m_Tbl[ (int)0xE6 ] = (string)"C"; m_Tbl2[ (int)0xE6 ] = (string)"OV";
-							m_Tbl[ (int)0xE7 ] = (string)"C"; m_Tbl2[ (int)0xE7 ] = (string)"UN";
-							m_Tbl[ (int)0xE8 ] = (string)"C"; m_Tbl2[ (int)0xE8 ] = (string)"UA";
-							m_Tbl[ (int)0xF0 ] = (string)"R"; m_Tbl2[ (int)0xF0 ] = (string)"EN";
-							m_Tbl[ (int)0xF1 ] = (string)"R"; m_Tbl2[ (int)0xF1 ] = (string)"EU";
-							m_Tbl[ (int)0xF2 ] = (string)"R"; m_Tbl2[ (int)0xF2 ] = (string)"DN";
-							m_Tbl[ (int)0xF3 ] = (string)"R"; m_Tbl2[ (int)0xF3 ] = (string)"EM";
-							m_Tbl[ (int)0xF4 ] = (string)"R"; m_Tbl2[ (int)0xF4 ] = (string)"ER";
-							m_Tbl[ (int)0xF5 ] = (string)"R"; m_Tbl2[ (int)0xF5 ] = (string)"UL";
-							m_Tbl[ (int)0xF6 ] = (string)"R"; m_Tbl2[ (int)0xF6 ] = (string)"IN";
-							m_Tbl[ (int)0xF7 ] = (string)"R"; m_Tbl2[ (int)0xF7 ] = (string)"FD";
-							m_Tbl[ (int)0x00 ] = (string)"N"; m_Tbl2[ (int)0x00 ] = (string)"";
-							m_Tbl[ (int)0x03 ] = (string)"A"; m_Tbl2[ (int)0x03 ] = (string)"";
+							m_Tbl[ 0x80 ] = "I"; m_Tbl2[ 0x80 ] = "";
+							m_Tbl[ 0x81 ] = "O"; m_Tbl2[ 0x81 ] = "";
+							m_Tbl[ 0x82 ] = "B"; m_Tbl2[ 0x82 ] = "";
+							m_Tbl[ 0x83 ] = "S"; m_Tbl2[ 0x83 ] = "";
+							m_Tbl[ 0xE0 ] = "T"; m_Tbl2[ 0xE0 ] = "EN";
+							m_Tbl[ 0xE1 ] = "T"; m_Tbl2[ 0xE1 ] = "TT";
+							m_Tbl[ 0xE2 ] = "T"; m_Tbl2[ 0xE2 ] = "DN";
+							m_Tbl[ 0xE3 ] = "C"; m_Tbl2[ 0xE3 ] = "CU";
+							m_Tbl[ 0xE4 ] = "C"; m_Tbl2[ 0xE4 ] = "CD";
+							m_Tbl[ 0xE5 ] = "C"; m_Tbl2[ 0xE5 ] = "DN";
+							m_Tbl[ 0xE6 ] = "C"; m_Tbl2[ 0xE6 ] = "OV";
+							m_Tbl[ 0xE7 ] = "C"; m_Tbl2[ 0xE7 ] = "UN";
+							m_Tbl[ 0xE8 ] = "C"; m_Tbl2[ 0xE8 ] = "UA";
+							m_Tbl[ 0xF0 ] = "R"; m_Tbl2[ 0xF0 ] = "EN";
+							m_Tbl[ 0xF1 ] = "R"; m_Tbl2[ 0xF1 ] = "EU";
+							m_Tbl[ 0xF2 ] = "R"; m_Tbl2[ 0xF2 ] = "DN";
+							m_Tbl[ 0xF3 ] = "R"; m_Tbl2[ 0xF3 ] = "EM";
+							m_Tbl[ 0xF4 ] = "R"; m_Tbl2[ 0xF4 ] = "ER";
+							m_Tbl[ 0xF5 ] = "R"; m_Tbl2[ 0xF5 ] = "UL";
+							m_Tbl[ 0xF6 ] = "R"; m_Tbl2[ 0xF6 ] = "IN";
+							m_Tbl[ 0xF7 ] = "R"; m_Tbl2[ 0xF7 ] = "FD";
+							m_Tbl[ 0x00 ] = "N"; m_Tbl2[ 0x00 ] = "";
+							m_Tbl[ 0x03 ] = "A"; m_Tbl2[ 0x03 ] = "";
 							break;
 
 						case 1:		//  SLC5_01
@@ -1684,30 +1684,30 @@ namespace BradeVel.Drivers.ROC_ETIP {
 			                                ComboDeviceType.Items.Add( "A" );
 			                                ComboDeviceType.Items.Add( "D" );
 
-							m_Tbl[ (int)0x80 ] = (string)"I"; m_Tbl2[ (int)0x80 ] = (string)"";
-							m_Tbl[ (int)0x81 ] = (string)"O"; m_Tbl2[ (int)0x81 ] = (string)"";
-							m_Tbl[ (int)0x82 ] = (string)"B"; m_Tbl2[ (int)0x82 ] = (string)"";
-							m_Tbl[ (int)0x83 ] = (string)"S"; m_Tbl2[ (int)0x83 ] = (string)"";
-							m_Tbl[ (int)0xE0 ] = (string)"T"; m_Tbl2[ (int)0xE0 ] = (string)"EN";
-							m_Tbl[ (int)0xE1 ] = (string)"T"; m_Tbl2[ (int)0xE1 ] = (string)"TT";
-							m_Tbl[ (int)0xE2 ] = (string)"T"; m_Tbl2[ (int)0xE2 ] = (string)"DN";
-							m_Tbl[ (int)0xE3 ] = (string)"C"; m_Tbl2[ (int)0xE3 ] = (string)"CU";
-							m_Tbl[ (int)0xE4 ] = (string)"C"; m_Tbl2[ (int)0xE4 ] = (string)"CD";
-							m_Tbl[ (int)0xE5 ] = (string)"C"; m_Tbl2[ (int)0xE5 ] = (string)"DN";
-							m_Tbl[ (int)0xE6 ] = (string)"C"; m_Tbl2[ (int)0xE6 ] = (string)"OV";
-							m_Tbl[ (int)0xE7 ] = (string)"C"; m_Tbl2[ (int)0xE7 ] = (string)"UN";
-							m_Tbl[ (int)0xE8 ] = (string)"C"; m_Tbl2[ (int)0xE8 ] = (string)"UA";
-							m_Tbl[ (int)0xF0 ] = (string)"R"; m_Tbl2[ (int)0xF0 ] = (string)"EN";
-							m_Tbl[ (int)0xF1 ] = (string)"R"; m_Tbl2[ (int)0xF1 ] = (string)"EU";
-							m_Tbl[ (int)0xF2 ] = (string)"R"; m_Tbl2[ (int)0xF2 ] = (string)"DN";
-							m_Tbl[ (int)0xF3 ] = (string)"R"; m_Tbl2[ (int)0xF3 ] = (string)"EM";
-							m_Tbl[ (int)0xF4 ] = (string)"R"; m_Tbl2[ (int)0xF4 ] = (string)"ER";
-							m_Tbl[ (int)0xF5 ] = (string)"R"; m_Tbl2[ (int)0xF5 ] = (string)"UL";
-							m_Tbl[ (int)0xF6 ] = (string)"R"; m_Tbl2[ (int)0xF6 ] = (string)"IN";
-							m_Tbl[ (int)0xF7 ] = (string)"R"; m_Tbl2[ (int)0xF7 ] = (string)"FD";
-							m_Tbl[ (int)0x00 ] = (string)"N"; m_Tbl2[ (int)0x00 ] = (string)"";
-							m_Tbl[ (int)0x03 ] = (string)"A"; m_Tbl2[ (int)0x03 ] = (string)"";
-							m_Tbl[ (int)0x04 ] = (string)"D"; m_Tbl2[ (int)0x04 ] = (string)"";
+							m_Tbl[ 0x80 ] = "I"; m_Tbl2[ 0x80 ] = "";
+							m_Tbl[ 0x81 ] = "O"; m_Tbl2[ 0x81 ] = "";
+							m_Tbl[ 0x82 ] = "B"; m_Tbl2[ 0x82 ] = "";
+							m_Tbl[ 0x83 ] = "S"; m_Tbl2[ 0x83 ] = "";
+							m_Tbl[ 0xE0 ] = "T"; m_Tbl2[ 0xE0 ] = "EN";
+							m_Tbl[ 0xE1 ] = "T"; m_Tbl2[ 0xE1 ] = "TT";
+							m_Tbl[ 0xE2 ] = "T"; m_Tbl2[ 0xE2 ] = "DN";
+							m_Tbl[ 0xE3 ] = "C"; m_Tbl2[ 0xE3 ] = "CU";
+							m_Tbl[ 0xE4 ] = "C"; m_Tbl2[ 0xE4 ] = "CD";
+							m_Tbl[ 0xE5 ] = "C"; m_Tbl2[ 0xE5 ] = "DN";
+							m_Tbl[ 0xE6 ] = "C"; m_Tbl2[ 0xE6 ] = "OV";
+							m_Tbl[ 0xE7 ] = "C"; m_Tbl2[ 0xE7 ] = "UN";
+							m_Tbl[ 0xE8 ] = "C"; m_Tbl2[ 0xE8 ] = "UA";
+							m_Tbl[ 0xF0 ] = "R"; m_Tbl2[ 0xF0 ] = "EN";
+							m_Tbl[ 0xF1 ] = "R"; m_Tbl2[ 0xF1 ] = "EU";
+							m_Tbl[ 0xF2 ] = "R"; m_Tbl2[ 0xF2 ] = "DN";
+							m_Tbl[ 0xF3 ] = "R"; m_Tbl2[ 0xF3 ] = "EM";
+							m_Tbl[ 0xF4 ] = "R"; m_Tbl2[ 0xF4 ] = "ER";
+							m_Tbl[ 0xF5 ] = "R"; m_Tbl2[ 0xF5 ] = "UL";
+							m_Tbl[ 0xF6 ] = "R"; m_Tbl2[ 0xF6 ] = "IN";
+							m_Tbl[ 0xF7 ] = "R"; m_Tbl2[ 0xF7 ] = "FD";
+							m_Tbl[ 0x00 ] = "N"; m_Tbl2[ 0x00 ] = "";
+							m_Tbl[ 0x03 ] = "A"; m_Tbl2[ 0x03 ] = "";
+							m_Tbl[ 0x04 ] = "D"; m_Tbl2[ 0x04 ] = "";
 							break;
 
 						case 2:		//  LGX or LGX_L5K
@@ -1716,10 +1716,10 @@ namespace BradeVel.Drivers.ROC_ETIP {
 							ComboDeviceType.Items.Add( "DINT" );
 							ComboDeviceType.Items.Add( "SINT" );
 
-							m_Tbl[ (int)0x90 ] = (string)"BOOL"; m_Tbl2[ (int)0x90 ] = (string)"";
-							m_Tbl[ (int)0x10 ] = (string)"INT"; m_Tbl2[ (int)0x10 ] = (string)"";
-							m_Tbl[ (int)0x12 ] = (string)"DINT"; m_Tbl2[ (int)0x12 ] = (string)"";
-							m_Tbl[ (int)0x13 ] = (string)"SINT"; m_Tbl2[ (int)0x13 ] = (string)"";
+							m_Tbl[ 0x90 ] = "BOOL"; m_Tbl2[ 0x90 ] = "";
+							m_Tbl[ 0x10 ] = "INT"; m_Tbl2[ 0x10 ] = "";
+							m_Tbl[ 0x12 ] = "DINT"; m_Tbl2[ 0x12 ] = "";
+							m_Tbl[ 0x13 ] = "SINT"; m_Tbl2[ 0x13 ] = "";
 							break;
 
 						case 3:		//  SLC5_03
@@ -1733,29 +1733,29 @@ namespace BradeVel.Drivers.ROC_ETIP {
 							ComboDeviceType.Items.Add( "N" );
 							ComboDeviceType.Items.Add( "L" );
 
-							m_Tbl[ (int)0x80 ] = (string)"I"; m_Tbl2[ (int)0x80 ] = (string)"";
-							m_Tbl[ (int)0x81 ] = (string)"O"; m_Tbl2[ (int)0x81 ] = (string)"";
-							m_Tbl[ (int)0x82 ] = (string)"B"; m_Tbl2[ (int)0x82 ] = (string)"";
-							m_Tbl[ (int)0x83 ] = (string)"S"; m_Tbl2[ (int)0x83 ] = (string)"";
-							m_Tbl[ (int)0xE0 ] = (string)"T"; m_Tbl2[ (int)0xE0 ] = (string)"EN";
-							m_Tbl[ (int)0xE1 ] = (string)"T"; m_Tbl2[ (int)0xE1 ] = (string)"TT";
-							m_Tbl[ (int)0xE2 ] = (string)"T"; m_Tbl2[ (int)0xE2 ] = (string)"DN";
-							m_Tbl[ (int)0xE3 ] = (string)"C"; m_Tbl2[ (int)0xE3 ] = (string)"CU";
-							m_Tbl[ (int)0xE4 ] = (string)"C"; m_Tbl2[ (int)0xE4 ] = (string)"CD";
-							m_Tbl[ (int)0xE5 ] = (string)"C"; m_Tbl2[ (int)0xE5 ] = (string)"DN";
-							m_Tbl[ (int)0xE6 ] = (string)"C"; m_Tbl2[ (int)0xE6 ] = (string)"OV";
-							m_Tbl[ (int)0xE7 ] = (string)"C"; m_Tbl2[ (int)0xE7 ] = (string)"UN";
-							m_Tbl[ (int)0xE8 ] = (string)"C"; m_Tbl2[ (int)0xE8 ] = (string)"UA";
-							m_Tbl[ (int)0xF0 ] = (string)"R"; m_Tbl2[ (int)0xF0 ] = (string)"EN";
-							m_Tbl[ (int)0xF1 ] = (string)"R"; m_Tbl2[ (int)0xF1 ] = (string)"EU";
-							m_Tbl[ (int)0xF2 ] = (string)"R"; m_Tbl2[ (int)0xF2 ] = (string)"DN";
-							m_Tbl[ (int)0xF3 ] = (string)"R"; m_Tbl2[ (int)0xF3 ] = (string)"EM";
-							m_Tbl[ (int)0xF4 ] = (string)"R"; m_Tbl2[ (int)0xF4 ] = (string)"ER";
-							m_Tbl[ (int)0xF5 ] = (string)"R"; m_Tbl2[ (int)0xF5 ] = (string)"UL";
-							m_Tbl[ (int)0xF6 ] = (string)"R"; m_Tbl2[ (int)0xF6 ] = (string)"IN";
-							m_Tbl[ (int)0xF7 ] = (string)"R"; m_Tbl2[ (int)0xF7 ] = (string)"FD";
-							m_Tbl[ (int)0x00 ] = (string)"N"; m_Tbl2[ (int)0x00 ] = (string)"";
-							m_Tbl[ (int)0x05 ] = (string)"L"; m_Tbl2[ (int)0x05 ] = (string)"";
+							m_Tbl[ 0x80 ] = "I"; m_Tbl2[ 0x80 ] = "";
+							m_Tbl[ 0x81 ] = "O"; m_Tbl2[ 0x81 ] = "";
+							m_Tbl[ 0x82 ] = "B"; m_Tbl2[ 0x82 ] = "";
+							m_Tbl[ 0x83 ] = "S"; m_Tbl2[ 0x83 ] = "";
+							m_Tbl[ 0xE0 ] = "T"; m_Tbl2[ 0xE0 ] = "EN";
+							m_Tbl[ 0xE1 ] = "T"; m_Tbl2[ 0xE1 ] = "TT";
+							m_Tbl[ 0xE2 ] = "T"; m_Tbl2[ 0xE2 ] = "DN";
+							m_Tbl[ 0xE3 ] = "C"; m_Tbl2[ 0xE3 ] = "CU";
+							m_Tbl[ 0xE4 ] = "C"; m_Tbl2[ 0xE4 ] = "CD";
+							m_Tbl[ 0xE5 ] = "C"; m_Tbl2[ 0xE5 ] = "DN";
+							m_Tbl[ 0xE6 ] = "C"; m_Tbl2[ 0xE6 ] = "OV";
+							m_Tbl[ 0xE7 ] = "C"; m_Tbl2[ 0xE7 ] = "UN";
+							m_Tbl[ 0xE8 ] = "C"; m_Tbl2[ 0xE8 ] = "UA";
+							m_Tbl[ 0xF0 ] = "R"; m_Tbl2[ 0xF0 ] = "EN";
+							m_Tbl[ 0xF1 ] = "R"; m_Tbl2[ 0xF1 ] = "EU";
+							m_Tbl[ 0xF2 ] = "R"; m_Tbl2[ 0xF2 ] = "DN";
+							m_Tbl[ 0xF3 ] = "R"; m_Tbl2[ 0xF3 ] = "EM";
+							m_Tbl[ 0xF4 ] = "R"; m_Tbl2[ 0xF4 ] = "ER";
+							m_Tbl[ 0xF5 ] = "R"; m_Tbl2[ 0xF5 ] = "UL";
+							m_Tbl[ 0xF6 ] = "R"; m_Tbl2[ 0xF6 ] = "IN";
+							m_Tbl[ 0xF7 ] = "R"; m_Tbl2[ 0xF7 ] = "FD";
+							m_Tbl[ 0x00 ] = "N"; m_Tbl2[ 0x00 ] = "";
+							m_Tbl[ 0x05 ] = "L"; m_Tbl2[ 0x05 ] = "";
 							break;
 					}
 					this.lbSubElementDelimiter.Text = "/";
@@ -1777,20 +1777,20 @@ namespace BradeVel.Drivers.ROC_ETIP {
 							ComboDeviceType.Items.Add( "F" );
 							ComboDeviceType.Items.Add( "ST" );
 							ComboDeviceType.Items.Add( "A" );
-						m_Tbl[ (int)0x80 ] = (string)"I";m_Tbl2[ (int)0x80 ] = (string)"";
-						m_Tbl[ (int)0x81 ] = (string)"O";m_Tbl2[ (int)0x81 ] = (string)"";
-						m_Tbl[ (int)0x82 ] = (string)"B";m_Tbl2[ (int)0x82 ] = (string)"";
-						m_Tbl[ (int)0x83 ] = (string)"S";m_Tbl2[ (int)0x83 ] = (string)"";
-						m_Tbl[ (int)0x60 ] = (string)"T";m_Tbl2[ (int)0x60 ] = (string)"PRE";
-						m_Tbl[ (int)0x61 ] = (string)"T";m_Tbl2[ (int)0x61 ] = (string)"ACC";
-						m_Tbl[ (int)0x62 ] = (string)"C";m_Tbl2[ (int)0x62 ] = (string)"PRE";
-						m_Tbl[ (int)0x63 ] = (string)"C";m_Tbl2[ (int)0x63 ] = (string)"ACC";
-						m_Tbl[ (int)0x64 ] = (string)"R";m_Tbl2[ (int)0x64 ] = (string)"LEN";
-						m_Tbl[ (int)0x65 ] = (string)"R";m_Tbl2[ (int)0x65 ] = (string)"POS";
-						m_Tbl[ (int)0x00 ] = (string)"N";m_Tbl2[ (int)0x00 ] = (string)"";
-						m_Tbl[ (int)0x01 ] = (string)"F";m_Tbl2[ (int)0x01 ] = (string)"";
-						m_Tbl[ (int)0x02 ] = (string)"ST";m_Tbl2[ (int)0x02 ] = (string)"";
-						m_Tbl[ (int)0x03 ] = (string)"A";m_Tbl2[ (int)0x03 ] = (string)"";
+						m_Tbl[ 0x80 ] = "I";m_Tbl2[ 0x80 ] = "";
+						m_Tbl[ 0x81 ] = "O";m_Tbl2[ 0x81 ] = "";
+						m_Tbl[ 0x82 ] = "B";m_Tbl2[ 0x82 ] = "";
+						m_Tbl[ 0x83 ] = "S";m_Tbl2[ 0x83 ] = "";
+						m_Tbl[ 0x60 ] = "T";m_Tbl2[ 0x60 ] = "PRE";
+						m_Tbl[ 0x61 ] = "T";m_Tbl2[ 0x61 ] = "ACC";
+						m_Tbl[ 0x62 ] = "C";m_Tbl2[ 0x62 ] = "PRE";
+						m_Tbl[ 0x63 ] = "C";m_Tbl2[ 0x63 ] = "ACC";
+						m_Tbl[ 0x64 ] = "R";m_Tbl2[ 0x64 ] = "LEN";
+						m_Tbl[ 0x65 ] = "R";m_Tbl2[ 0x65 ] = "POS";
+						m_Tbl[ 0x00 ] = "N";m_Tbl2[ 0x00 ] = "";
+						m_Tbl[ 0x01 ] = "F";m_Tbl2[ 0x01 ] = "";
+						m_Tbl[ 0x02 ] = "ST";m_Tbl2[ 0x02 ] = "";
+						m_Tbl[ 0x03 ] = "A";m_Tbl2[ 0x03 ] = "";
 							break;
 
 						case 1:		//  MicroLogix
@@ -1806,21 +1806,21 @@ namespace BradeVel.Drivers.ROC_ETIP {
 							ComboDeviceType.Items.Add( "ST" );
 							ComboDeviceType.Items.Add( "A" );
 							ComboDeviceType.Items.Add( "D" );
-						m_Tbl[ (int)0x80 ] = (string)"I";m_Tbl2[ (int)0x80 ] = (string)"";
-						m_Tbl[ (int)0x81 ] = (string)"O";m_Tbl2[ (int)0x81 ] = (string)"";
-						m_Tbl[ (int)0x82 ] = (string)"B";m_Tbl2[ (int)0x82 ] = (string)"";
-						m_Tbl[ (int)0x83 ] = (string)"S";m_Tbl2[ (int)0x83 ] = (string)"";
-						m_Tbl[ (int)0x60 ] = (string)"T";m_Tbl2[ (int)0x60 ] = (string)"PRE";
-						m_Tbl[ (int)0x61 ] = (string)"T";m_Tbl2[ (int)0x61 ] = (string)"ACC";
-						m_Tbl[ (int)0x62 ] = (string)"C";m_Tbl2[ (int)0x62 ] = (string)"PRE";
-						m_Tbl[ (int)0x63 ] = (string)"C";m_Tbl2[ (int)0x63 ] = (string)"ACC";
-						m_Tbl[ (int)0x64 ] = (string)"R";m_Tbl2[ (int)0x64 ] = (string)"LEN";
-						m_Tbl[ (int)0x65 ] = (string)"R";m_Tbl2[ (int)0x65 ] = (string)"POS";
-						m_Tbl[ (int)0x00 ] = (string)"N";m_Tbl2[ (int)0x00 ] = (string)"";
-						m_Tbl[ (int)0x01 ] = (string)"F";m_Tbl2[ (int)0x01 ] = (string)"";
-						m_Tbl[ (int)0x02 ] = (string)"ST";m_Tbl2[ (int)0x02 ] = (string)"";
-						m_Tbl[ (int)0x03 ] = (string)"A";m_Tbl2[ (int)0x03 ] = (string)"";
-						m_Tbl[ (int)0x04 ] = (string)"D";m_Tbl2[ (int)0x04 ] = (string)"";
+						m_Tbl[ 0x80 ] = "I";m_Tbl2[ 0x80 ] = "";
+						m_Tbl[ 0x81 ] = "O";m_Tbl2[ 0x81 ] = "";
+						m_Tbl[ 0x82 ] = "B";m_Tbl2[ 0x82 ] = "";
+						m_Tbl[ 0x83 ] = "S";m_Tbl2[ 0x83 ] = "";
+						m_Tbl[ 0x60 ] = "T";m_Tbl2[ 0x60 ] = "PRE";
+						m_Tbl[ 0x61 ] = "T";m_Tbl2[ 0x61 ] = "ACC";
+						m_Tbl[ 0x62 ] = "C";m_Tbl2[ 0x62 ] = "PRE";
+						m_Tbl[ 0x63 ] = "C";m_Tbl2[ 0x63 ] = "ACC";
+						m_Tbl[ 0x64 ] = "R";m_Tbl2[ 0x64 ] = "LEN";
+						m_Tbl[ 0x65 ] = "R";m_Tbl2[ 0x65 ] = "POS";
+						m_Tbl[ 0x00 ] = "N";m_Tbl2[ 0x00 ] = "";
+						m_Tbl[ 0x01 ] = "F";m_Tbl2[ 0x01 ] = "";
+						m_Tbl[ 0x02 ] = "ST";m_Tbl2[ 0x02 ] = "";
+						m_Tbl[ 0x03 ] = "A";m_Tbl2[ 0x03 ] = "";
+						m_Tbl[ 0x04 ] = "D";m_Tbl2[ 0x04 ] = "";
 							break;
 
 						case 2:		// LGX or LGX_L5K
@@ -1830,11 +1830,11 @@ namespace BradeVel.Drivers.ROC_ETIP {
 							ComboDeviceType.Items.Add( "DINT" );
 							ComboDeviceType.Items.Add( "SINT" );
 
-							m_Tbl[ (int)0x90 ] = (string)"BOOL";m_Tbl2[ (int)0x90 ] = (string)"";
-							m_Tbl[ (int)0x10 ] = (string)"INT";m_Tbl2[ (int)0x10 ] = (string)"";
-							m_Tbl[ (int)0x11 ] = (string)"REAL";m_Tbl2[ (int)0x11 ] = (string)"";
-							m_Tbl[ (int)0x12 ] = (string)"DINT";m_Tbl2[ (int)0x12 ] = (string)"";
-							m_Tbl[ (int)0x13 ] = (string)"SINT";m_Tbl2[ (int)0x13 ] = (string)"";
+							m_Tbl[ 0x90 ] = "BOOL";m_Tbl2[ 0x90 ] = "";
+							m_Tbl[ 0x10 ] = "INT";m_Tbl2[ 0x10 ] = "";
+							m_Tbl[ 0x11 ] = "REAL";m_Tbl2[ 0x11 ] = "";
+							m_Tbl[ 0x12 ] = "DINT";m_Tbl2[ 0x12 ] = "";
+							m_Tbl[ 0x13 ] = "SINT";m_Tbl2[ 0x13 ] = "";
 							break;
 
 						case 3:		// SLC5/03
@@ -1850,21 +1850,21 @@ namespace BradeVel.Drivers.ROC_ETIP {
 							ComboDeviceType.Items.Add( "ST" );
 							ComboDeviceType.Items.Add( "L" );
 
-							m_Tbl[ (int)0x80 ] = (string)"I"; m_Tbl2[ (int)0x80 ] = (string)"";
-							m_Tbl[ (int)0x81 ] = (string)"O"; m_Tbl2[ (int)0x81 ] = (string)"";
-							m_Tbl[ (int)0x82 ] = (string)"B"; m_Tbl2[ (int)0x82 ] = (string)"";
-							m_Tbl[ (int)0x83 ] = (string)"S"; m_Tbl2[ (int)0x83 ] = (string)"";
-							m_Tbl[ (int)0x60 ] = (string)"T"; m_Tbl2[ (int)0x60 ] = (string)"PRE";
-							m_Tbl[ (int)0x61 ] = (string)"T"; m_Tbl2[ (int)0x61 ] = (string)"ACC";
-							m_Tbl[ (int)0x62 ] = (string)"C"; m_Tbl2[ (int)0x62 ] = (string)"PRE";
-							m_Tbl[ (int)0x63 ] = (string)"C"; m_Tbl2[ (int)0x63 ] = (string)"ACC";
-							m_Tbl[ (int)0x64 ] = (string)"R"; m_Tbl2[ (int)0x64 ] = (string)"LEN";
-							m_Tbl[ (int)0x65 ] = (string)"R"; m_Tbl2[ (int)0x65 ] = (string)"POS";
-							m_Tbl[ (int)0x00 ] = (string)"N"; m_Tbl2[ (int)0x00 ] = (string)"";
-							m_Tbl[ (int)0x01 ] = (string)"F"; m_Tbl2[ (int)0x01 ] = (string)"";
-							m_Tbl[ (int)0x02 ] = (string)"ST"; m_Tbl2[ (int)0x02 ] = (string)"";
-							m_Tbl[ (int)0x03 ] = (string)"A"; m_Tbl2[ (int)0x03 ] = (string)"";
-							m_Tbl[ (int)0x05 ] = (string)"L"; m_Tbl2[ (int)0x05 ] = (string)"";
+							m_Tbl[ 0x80 ] = "I"; m_Tbl2[ 0x80 ] = "";
+							m_Tbl[ 0x81 ] = "O"; m_Tbl2[ 0x81 ] = "";
+							m_Tbl[ 0x82 ] = "B"; m_Tbl2[ 0x82 ] = "";
+							m_Tbl[ 0x83 ] = "S"; m_Tbl2[ 0x83 ] = "";
+							m_Tbl[ 0x60 ] = "T"; m_Tbl2[ 0x60 ] = "PRE";
+							m_Tbl[ 0x61 ] = "T"; m_Tbl2[ 0x61 ] = "ACC";
+							m_Tbl[ 0x62 ] = "C"; m_Tbl2[ 0x62 ] = "PRE";
+							m_Tbl[ 0x63 ] = "C"; m_Tbl2[ 0x63 ] = "ACC";
+							m_Tbl[ 0x64 ] = "R"; m_Tbl2[ 0x64 ] = "LEN";
+							m_Tbl[ 0x65 ] = "R"; m_Tbl2[ 0x65 ] = "POS";
+							m_Tbl[ 0x00 ] = "N"; m_Tbl2[ 0x00 ] = "";
+							m_Tbl[ 0x01 ] = "F"; m_Tbl2[ 0x01 ] = "";
+							m_Tbl[ 0x02 ] = "ST"; m_Tbl2[ 0x02 ] = "";
+							m_Tbl[ 0x03 ] = "A"; m_Tbl2[ 0x03 ] = "";
+							m_Tbl[ 0x05 ] = "L"; m_Tbl2[ 0x05 ] = "";
 						break;
 					}
 					this.lbSubElementDelimiter.Text = ".";
@@ -2307,7 +2307,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 			EXTFile extFile = new EXTFile();
 
 		// Check EXT file
-			extFile.LoadEXTFile(m_api , 35);
+			extFile.LoadEXTFile(m_api , DriverProperty.ROC_ETIP_MAX_PLC_MODEL);
 
 		// Create instance and read tag database.
 			m_DriverStorage = new DriverStorage(usPLCSeries);
@@ -2404,7 +2404,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 		private uint DoDataExchangeNative( bool bSave )
 		{
 			uint	nRet = unchecked((uint)-1);
-			if( m_DriverStorage == null ) return (uint)0xFFFFFFFF;
+			if( m_DriverStorage == null ) return 0xFFFFFFFF;
 
 			string	rAddress = null;
 			bool	bBitFlag;
@@ -2433,7 +2433,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 					MessageBox.Show(m_RM.GetString("TAG_ADDR_LENGTH"),
 									m_RM.GetString("TAG_ADDR_ERROR"),
 									MessageBoxButtons.OK,MessageBoxIcon.Warning);
-					return (uint)0xFFFFFFFF;
+					return 0xFFFFFFFF;
 				}
 
 				if( m_api.StringToDeviceItem( Model, strEntryString, ref pbyAddress, bBitFlag ) == 0 ) {

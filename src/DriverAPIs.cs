@@ -40,11 +40,11 @@ namespace BradeVel.Drivers.ROC_ETIP
             nDriverID += 4;          //Since the new driver id is 4, we need to increase it.
 
             //Load the EXT file if any.
-            EXTFile xmlFile = new EXTFile();
-            xmlFile.LoadEXTFile((BradeVel.BaseClasses.EditDriver.DriverAPIs)this, 35);
+            EXTFile extFile = new EXTFile();
+            extFile.LoadEXTFile(this, DriverProperty.ROC_ETIP_MAX_PLC_MODEL);
             //Load data storage structure.
             DriverStorage storage = new DriverStorage(nDriverID);
-            if (!storage.Load(xmlFile, nModelVersion))
+            if (!storage.Load(extFile, nModelVersion))
                 return 0;
 
             //Compile the tags and their data types.
@@ -272,10 +272,10 @@ namespace BradeVel.Drivers.ROC_ETIP
             UInt16 nDriverID = (UInt16)(Model >> 8);
             nDriverID += 4;
 
-            EXTFile xmlFile = new EXTFile();
-            xmlFile.LoadEXTFile((BradeVel.BaseClasses.EditDriver.DriverAPIs)this, 35);
+            EXTFile extFile = new EXTFile();
+            extFile.LoadEXTFile(this, DriverProperty.ROC_ETIP_MAX_PLC_MODEL);
             DriverStorage storage = new DriverStorage(nDriverID);
-            if (!storage.Load(xmlFile, nModelVersion))
+            if (!storage.Load(extFile, nModelVersion))
                 return 0;
 
             bool bStorageChanged = false;
@@ -565,9 +565,9 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             if (bStorageChanged)
             {
-                if (!storage.Save(xmlFile))
+                if (!storage.Save(extFile))
                     return 100;
-                xmlFile.SaveEXTFile();
+                extFile.SaveEXTFile();
                 return 1;
             }
             if (bAddressChanged)

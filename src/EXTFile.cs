@@ -307,7 +307,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         public bool GetNextModelInfo(out UInt16 FILEIndex, out string strName)
         {
             int nCount = 0;
-            FILEIndex = (UInt16)4;
+            FILEIndex = 4;
             while (FILEIndex < (m_ModelNo_Max + 1))
             {
                 if ((m_ExtFileInfo[FILEIndex].m_Counter > 0) ||

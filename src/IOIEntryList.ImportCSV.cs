@@ -668,7 +668,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 if (DataTable.Rows[i].ItemArray[0].ToString() == "TAG")
                 {
                   //import tag
-                  ushort progIndex = (ushort)0;
+                  ushort progIndex = 0;
                   Object scopeColumn = DataTable.Rows[i].ItemArray[scopeIndex];
                   bool bValid = true;
                   if (!(scopeColumn is DBNull))
@@ -705,7 +705,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 && (DataTable.Rows[i].ItemArray[0].ToString() != "(Name)")
                 && (DataTable.Rows[i].ItemArray[attributeIndex].ToString() != ""))
               {
-                ushort progIndex = (ushort)0;
+                ushort progIndex = 0;
                 ushort dimensions = 0;
                 bool bValid = true;
                 string strDataType = DataTable.Rows[i].ItemArray[dataTypeIndex].ToString();
@@ -774,7 +774,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             {
               if (DataTable.Rows[i].ItemArray[0].ToString() == "ALIAS")
               {
-                ushort progIndex = (ushort)0;
+                ushort progIndex = 0;
                 //here, get the program name, and find the program index
                 Object scopeColumn = DataTable.Rows[i].ItemArray[scopeIndex];
                 bool bValid = true;
@@ -917,7 +917,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 failedDataTypeList = RetryFailedDatatType(failedDataTypeList, false, ref datatypeImportCount);
                 bDataTypeCreateStart = false;
               }
-              ushort progIndex = (ushort)0;
+              ushort progIndex = 0;
               //here, get the program name, and find the program index
               Object scopeColumn = DataTable.Rows[i].ItemArray[1];
               bool bValid = true;

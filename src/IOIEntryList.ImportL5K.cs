@@ -546,7 +546,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 }
                 if (m_DriverStorage.PLCVersion == 0)
                 {
-                    versionNew = (ushort)20;
+                    versionNew = 20;
                 }
                 else
                 {

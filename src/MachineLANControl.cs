@@ -466,7 +466,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                         if (tmpModelName != null && tmpModelName.Length > 0 && nUserN < 1)
                         {
                             if (strUnlockFileList == null)
-                                strUnlockFileList = (string)m_rmString.GetString("IOI_MSG_DELETE_FILE");
+                                strUnlockFileList = m_rmString.GetString("IOI_MSG_DELETE_FILE");
                             strUnlockFileList += "\r\n\t" + tmpModelName;
                         }
                     }
@@ -516,9 +516,9 @@ namespace BradeVel.Drivers.ROC_ETIP
                                                                       MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                             if (DriverProperty.IsSupportRenameVariable(m_api) == true && m_ChangedModel == IOI_CHANGED_VALUE.RENAMED)
-                                m_api[string.Format("[node],{0}", "model")] = ((int)-2);
+                                m_api[string.Format("[node],{0}", "model")] = (int)IOI_CHANGED_VALUE.RENAMED;
                             else
-                                m_api[string.Format("[node],{0}", "model")] = ((int)-1);
+                                m_api[string.Format("[node],{0}", "model")] = (int)IOI_CHANGED_VALUE.CHANGED;
                         }
                     }
                     else
@@ -534,7 +534,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             else
             {
                 // load EXT file, if a ext file is too big, it shows an error message
-                m_EXTFile.LoadEXTFile(m_api, 35);
+                m_EXTFile.LoadEXTFile(m_api, DriverProperty.ROC_ETIP_MAX_PLC_MODEL);
 
                 string tmp = (string)m_api[string.Format("[node],{0}", "model")];
 

@@ -41,7 +41,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
         if( number * 32 != Value )
         {
-          if( number * 32 >= 2147483647 - 32 )
+          if( number * 32 >= int.MaxValue - 32 )
           {
             Value = number * 32;
           }
