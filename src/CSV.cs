@@ -18,14 +18,14 @@ namespace BradeVel.Drivers.ROC_ETIP {
 		/// <returns>CSV of table data form，type stored in class is System.Data.DataTable.</returns>
         public static DataTable SetDataTable(StreamReader stream, char cSeparator, ushort usModel) {
             if (usModel == 5) {
-                lMaxCulumn = 16;
+                lMaxColumn = 16;
             } else {
-                lMaxCulumn = 8;
+                lMaxColumn = 8;
             }
             string text = stream.ReadToEnd();
             DataTable csvDataTable = new DataTable();
             DataColumn column;
-            for (int col = 0; col < lMaxCulumn; col++)
+            for (int col = 0; col < lMaxColumn; col++)
             {
                 column = new DataColumn();
                 csvDataTable.Columns.Add(column);
@@ -94,13 +94,13 @@ namespace BradeVel.Drivers.ROC_ETIP {
                 {
                     if(isFindCRLF)
                     {
-                        if(line != lMaxCulumn)
+                        if(line != lMaxColumn)
                         {
                             row[line] = valueData.ToString();
                             line++;
                         }
                         // If does not store to the last Column, initialize other Columns.
-                        for(int i = line; i < lMaxCulumn; i++)
+                        for(int i = line; i < lMaxColumn; i++)
                         {
                             row[i] = null;
                         }
@@ -116,7 +116,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
                 // Confirmation of the word separating code.
                 else if (theChar == cSeparator) 
                 {
-                    if(line == lMaxCulumn)
+                    if(line == lMaxColumn)
                     {
                         continue;
                     }
@@ -140,7 +140,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
             // The last row without a line break.
             if(line != 0 || valueData.Length != 0)
             {
-                if(line != lMaxCulumn)
+                if(line != lMaxColumn)
                 {
                     row[line] = valueData.ToString();
                 }
@@ -149,6 +149,6 @@ namespace BradeVel.Drivers.ROC_ETIP {
             return csvDataTable;
         }
 
-        private static int lMaxCulumn = 8;
+        private static int lMaxColumn = 8;
     }
 }

@@ -3000,15 +3000,15 @@ namespace BradeVel.Drivers.ROC_ETIP
 					while(nIndex != -1)
 					{
 						//  1	Attribute:=0				
-						string strTagetInfo;
+						string strTargetInfo;
 						// First divider is processed like above. 
 						// After that, divider is in the next to preceding position except end.
 						if (strHeaderInfo[0] == ',')
-							strTagetInfo = strHeaderInfo.Substring(1, nIndex-1);
+							strTargetInfo = strHeaderInfo.Substring(1, nIndex-1);
 						else
-							strTagetInfo = strHeaderInfo.Substring(0, nIndex);
+							strTargetInfo = strHeaderInfo.Substring(0, nIndex);
 						// A target info is passed parameter by parameter
-						ParseDTHeaderInfo(strTagetInfo, dt);
+						ParseDTHeaderInfo(strTargetInfo, dt);
 
 						// After a target is processed, this loop's content is deleted and "strHeaderInfo" becomes like below.
 						//  ,VersionMin:=13,...

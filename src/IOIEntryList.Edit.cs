@@ -91,12 +91,12 @@ namespace BradeVel.Drivers.ROC_ETIP
 		/// <param name="importRange">The range of data to import from the file</param>
 		/// <param name="bControllerScopeOnly">flag to import the controller scope only</param>
 		/// <param name="bCreateStringStruct">flag to create string structures on import</param>
-		/// <param name="lSparator">The separator used in CSV files</param>
+		/// <param name="lSeparator">The separator used in CSV files</param>
 		/// <param name="usModel">The PLC model</param>
 		/// <returns>One of the INIT_RET_VALUE values, see type for details.</returns>
         public INIT_RET_VALUE Initialize(EXTFile ExtFile, XMLFile XMLSettings, ushort IOFILEIndex, string strName, bool bEnableEdit,
                                          bool  bSupportRenameVariable, bool bNewEntry, string strFileName, IMPORT_DATA_RANGE importRange,
-                                         bool bControllerScopeOnly, bool bCreateStringStruct, int lSparator, ushort usModel)
+                                         bool bControllerScopeOnly, bool bCreateStringStruct, int lSeparator, ushort usModel)
 		{
             m_EXTFile = ExtFile;
             m_XMLSettings = XMLSettings;
@@ -114,7 +114,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             
 			if (strFileName != null)
 			{
-				if (!ImportFile(strFileName, importRange, bControllerScopeOnly, bCreateStringStruct, true, lSparator, usModel))
+				if (!ImportFile(strFileName, importRange, bControllerScopeOnly, bCreateStringStruct, true, lSeparator, usModel))
                 {
                     return INIT_RET_VALUE.FAILED;
                 }
@@ -700,7 +700,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         /// A flag is used to indicate if everything went OK(true), return false.
         /// </returns>
         private bool ImportFile(string strFileName, IMPORT_DATA_RANGE range, bool bImportControllerOnly,
-                                bool bCreateStringStruct, bool bForceUpdate, int lSparator, ushort usModel)
+                                bool bCreateStringStruct, bool bForceUpdate, int lSeparator, ushort usModel)
         {
             string strLongFileName = strFileName;
             string strFileType = strLongFileName.Substring(strLongFileName.LastIndexOf(".") + 1);
@@ -744,7 +744,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                     int pathSep = strLongFileName.LastIndexOf(Path.DirectorySeparatorChar);
                     string strPath = strLongFileName.Substring(0, pathSep);
                     string strPart = strLongFileName.Substring(pathSep + 1);
-                    bRet = ImportCSV(strPart, strPath, range, strOrigFile, bImportControllerOnly, bForceUpdate, lSparator, usModel);
+                    bRet = ImportCSV(strPart, strPath, range, strOrigFile, bImportControllerOnly, bForceUpdate, lSeparator, usModel);
                 }
                 else
                 {
@@ -770,7 +770,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             return bRet;
         }
 
-        private ArrayList RetryFailedDatatType(ArrayList failedStructList, bool bFromRSLogix, ref int addCount)
+        private ArrayList RetryFailedDataType(ArrayList failedStructList, bool bFromRSLogix, ref int addCount)
         {
             int failedDTCount = failedStructList.Count;
             ArrayList failedList = new ArrayList();
@@ -810,7 +810,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 // Adding dt which is dependent on other dt maybe failed by its dependency which is failed before.
                 // If retry to add these kind of failed dt using last failed dt information,
                 // It will be successful to add similar to arithmetic progression
-                failedList = RetryFailedDatatType(failedList, bFromRSLogix, ref addCount);
+                failedList = RetryFailedDataType(failedList, bFromRSLogix, ref addCount);
             }
             return failedList;
         }
@@ -832,7 +832,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             return curLine;
         }
 
-        private void ReadUntillLineEndsWith(StreamReader sr, string curLine, char endMark)
+        private void ReadUntilLineEndsWith(StreamReader sr, string curLine, char endMark)
         {
             if (curLine.LastIndexOf(endMark) != (curLine.Length - 1))
             {

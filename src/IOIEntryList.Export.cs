@@ -43,7 +43,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
         /// It makes a CSV file for exporting Tag Data
         /// in the RSLogix 5000 format.
         /// </summary>
-        private void exportRSLogix5KCSV(string fileName, int lSparator)
+        private void exportRSLogix5KCSV(string fileName, int lSeparator)
         {
             char cSeparator;
             string szSeparator;
@@ -51,7 +51,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
             try {
                 using(StreamWriter sw = new StreamWriter(fileName)) {
                     sw.NewLine = "\r\n";
-                    cSeparator = GetSaparator(lSparator);
+                    cSeparator = GetSeparator(lSeparator);
                     szSeparator = cSeparator.ToString();
 
                     sw.WriteLine("remark" + szSeparator + "\"CSV-Import-Export\"");
@@ -119,7 +119,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
         /// It makes a CSV file for exporting Data Types and Tag Data
         /// in the driver's own format.
         /// </summary>
-        private void exportProEXCSV(string fileName, int lSparator)
+        private void exportProEXCSV(string fileName, int lSeparator)
         {
             char cSeparator;
             string szSeparator;
@@ -128,7 +128,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
             try {
                 using(StreamWriter sw = new StreamWriter(fileName)) {
                     sw.NewLine = "\r\n";
-                    cSeparator = GetSaparator(lSparator);
+                    cSeparator = GetSeparator(lSeparator);
                     szSeparator = cSeparator.ToString();
 
                     sw.WriteLine("remark" + szSeparator + "\"ROC_ETIP-CSV-Import-Export\"");
@@ -195,10 +195,10 @@ namespace BradeVel.Drivers.ROC_ETIP {
         /// <summary>
         /// Returns separator character.
         /// </summary>
-        /// <param name="lSparator">lSparator is the separator index.</param>
+        /// <param name="lSeparator">lSeparator is the separator index.</param>
         /// <returns>Separator character.</returns>
-        private char GetSaparator(int lSparator) {
-            switch(lSparator) {
+        private char GetSeparator(int lSeparator) {
+            switch(lSeparator) {
                 case (int)CSV_SEPARATOR.COMMA :
                     return cSeparatorComma;
                 case (int)CSV_SEPARATOR.SEMICOLON :

@@ -405,11 +405,11 @@ namespace BradeVel.Drivers.ROC_ETIP
     }
 
     private bool ImportCSV(string strFile, string strFilePath, IMPORT_DATA_RANGE range, string strFileOrg,
-      bool bImportControllerOnly, bool bForceUpdate, int lSparator, ushort usModel)
+      bool bImportControllerOnly, bool bForceUpdate, int lSeparator, ushort usModel)
     {
       try
       {
-        char ch = GetSaparator(lSparator);
+        char ch = GetSeparator(lSeparator);
         DataTable DataTable;
         using (StreamReader sr = new StreamReader(Path.Combine(strFilePath, strFile)))
         {
@@ -914,7 +914,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                     }
                   }
                 }
-                failedDataTypeList = RetryFailedDatatType(failedDataTypeList, false, ref datatypeImportCount);
+                failedDataTypeList = RetryFailedDataType(failedDataTypeList, false, ref datatypeImportCount);
                 bDataTypeCreateStart = false;
               }
               ushort progIndex = 0;

@@ -837,7 +837,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                             if (curLine == "TAG")
                             {
                                 // There is a possibility that some Data Types are used as undefined tags, i.e F_CHANNEL, PROD_CONS..
-                                unsupportedList = RetryFailedDatatType(unsupportedList, true, ref succeedStruct);                                  
+                                unsupportedList = RetryFailedDataType(unsupportedList, true, ref succeedStruct);                                  
                                 section = FILE_SECTION.TAGS;
                                 continue;
                             }
@@ -852,7 +852,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                             if (curLine == "TAG")
                             {
                                 // There is a possibility that some Data Types are used as undefined tags, i.e F_CHANNEL, PROD_CONS..
-                                unsupportedList = RetryFailedDatatType(unsupportedList, true, ref succeedStruct);
+                                unsupportedList = RetryFailedDataType(unsupportedList, true, ref succeedStruct);
                                 section = FILE_SECTION.TAGS;
                                 continue;
                             }
@@ -908,7 +908,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                                     controllerTagList.Add("0");
                                 }
                             }
-                            ReadUntillLineEndsWith(sr, curLine, ';');
+                            ReadUntilLineEndsWith(sr, curLine, ';');
                         }
 
                         if (section == FILE_SECTION.PROGRAM)
@@ -1045,7 +1045,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                                         }
                                     }
                                 }
-                                ReadUntillLineEndsWith(sr, curLine, ';');
+                                ReadUntilLineEndsWith(sr, curLine, ';');
                             }
                         }
                     }

@@ -892,7 +892,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 m_bStopTrackingInUseTagList = false;
         }
 
-        private bool NewTagData(string strFileName, bool bImportControllerOnly, bool bCreateStringStruct, int lSparator)
+        private bool NewTagData(string strFileName, bool bImportControllerOnly, bool bCreateStringStruct, int lSeparator)
         {
             DriverStorage driverStorage = new DriverStorage((ushort)cbPlcSeries.SelectedIndex);
 
@@ -914,7 +914,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             INIT_RET_VALUE ret = dlg.Initialize(m_EXTFile, m_XMLSettings, driverStorage.FILEIndex, driverStorage.Name,
                                                 true, bEXVariable,
                                                 true, strFileName, IMPORT_DATA_RANGE.ALL, bImportControllerOnly,
-                                                bCreateStringStruct, lSparator, (ushort)cbPlcSeries.SelectedIndex);
+                                                bCreateStringStruct, lSeparator, (ushort)cbPlcSeries.SelectedIndex);
 
             if (ret != INIT_RET_VALUE.FAILED && 
 			           (ret == INIT_RET_VALUE.VALID_NO_DLG || dlg.ShowDialog(FindForm()) == DialogResult.OK))

@@ -620,8 +620,8 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
 
 			string scopedName = cmbScope.SelectedIndex.ToString("X4") + "!" + tbTagName.Text.ToUpper();
-			int existsing_tag_index = m_DriverStorage.GetTagIndex(scopedName);
-			if(existsing_tag_index != -1 && (existsing_tag_index != m_TagIndex))
+			int existing_tag_index = m_DriverStorage.GetTagIndex(scopedName);
+			if(existing_tag_index != -1 && (existing_tag_index != m_TagIndex))
 				{
 				MessageBox.Show(m_RM.GetString("CONTROLLER_TAG_NAME_DUPLICATE"),
 					m_RM.GetString("CONTROLLER_TAG_ERROR_TITLE"),
