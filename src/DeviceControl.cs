@@ -1306,43 +1306,43 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
 					SBEL	= (byte)(pbyAddress[ 0 ] & 0x1F);
 
-					string	rBtn	= (string)m_Tbl[ (int)Dev ];
-					string	rBtn2	= (string)m_Tbl2[ (int)Dev ];
+					string	strDevice	= (string)m_Tbl[ (int)Dev ];
+					string	strSubElement	= (string)m_Tbl2[ (int)Dev ];
 
-					if( rBtn == "SINT" ) {
+					if( strDevice == "SINT" ) {
 						ELEM	= (ushort)(ELEM * 2);
 						if( SBEL > 7 ) {
 							ELEM++;
 							SBEL	= (byte)(SBEL-8);
 						}
 					}
-					else if( rBtn == "ST" )	{
+					else if( strDevice == "ST" )	{
 						ELEM	= (ushort)(ELEM / 64);
 					}
 
-					if( rBtn != null && rBtn != "" ) {
-						ComboDeviceType.Text	= rBtn;
+					if( strDevice != null && strDevice != "" ) {
+						ComboDeviceType.Text	= strDevice;
 
 						if( bBitFlag == true ) {
 							ComboSubElementNum.Enabled		= true;
 							ComboSubElementNum.Items.Clear();
 
-							if( rBtn == "T" ) {
+							if( strDevice == "T" ) {
 								ComboSubElementNum.Items.Add( "EN" );
 								ComboSubElementNum.Items.Add( "TT" );
 								ComboSubElementNum.Items.Add( "DN" );
-								ComboSubElementNum.Text		= rBtn2;
+								ComboSubElementNum.Text		= strSubElement;
 							}
-							else if( rBtn == "C" ) {
+							else if( strDevice == "C" ) {
 								ComboSubElementNum.Items.Add( "CU" );
 								ComboSubElementNum.Items.Add( "CD" );
 								ComboSubElementNum.Items.Add( "DN" );
 								ComboSubElementNum.Items.Add( "OV" );
 								ComboSubElementNum.Items.Add( "UN" );
 								ComboSubElementNum.Items.Add( "UA" );
-								ComboSubElementNum.Text		= rBtn2;
+								ComboSubElementNum.Text		= strSubElement;
 							}
-							else if( rBtn == "R" ) {
+							else if( strDevice == "R" ) {
 								ComboSubElementNum.Items.Add( "EN" );
 								ComboSubElementNum.Items.Add( "EU" );
 								ComboSubElementNum.Items.Add( "DN" );
@@ -1351,9 +1351,9 @@ namespace BradeVel.Drivers.ROC_ETIP {
 								ComboSubElementNum.Items.Add( "UL" );
 								ComboSubElementNum.Items.Add( "IN" );
 								ComboSubElementNum.Items.Add( "FD" );
-								ComboSubElementNum.Text		= rBtn2;
+								ComboSubElementNum.Text		= strSubElement;
 							}
-							else if( rBtn == "I" || rBtn == "O" ) {
+							else if( strDevice == "I" || strDevice == "O" ) {
 								if( usPLCSeries == 1 ) {		//  MicroLogix
 									for( long no = 0 ; no < 16 ; no++ )
 										ComboSubElementNum.Items.Add( System.Convert.ToString( no, 8 ) );
@@ -1369,13 +1369,13 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
 								ComboSubElementNum.SelectedIndex	= (int)SBEL;
 							}
-							else if( rBtn == "BOOL" || rBtn == "DINT"|| rBtn == "L" ) {
+							else if( strDevice == "BOOL" || strDevice == "DINT"|| strDevice == "L" ) {
 								for( long no = 0 ; no < 32 ; no++ )
 									ComboSubElementNum.Items.Add( System.Convert.ToString( no ) );
 
 								ComboSubElementNum.SelectedIndex	= (int)SBEL;
 							}
-							else if( rBtn == "SINT" ) {
+							else if( strDevice == "SINT" ) {
 								for( long no = 0 ; no < 8 ; no++ )
 									ComboSubElementNum.Items.Add( System.Convert.ToString( no ) );
 
@@ -1393,25 +1393,25 @@ namespace BradeVel.Drivers.ROC_ETIP {
 						else {
 							ComboSubElementNum.Items.Clear();
 
-							if( rBtn == "T" ) {
+							if( strDevice == "T" ) {
 								ComboSubElementNum.Items.Add( "PRE" );
 								ComboSubElementNum.Items.Add( "ACC" );
-								ComboSubElementNum.Text		= rBtn2;
+								ComboSubElementNum.Text		= strSubElement;
 								ComboSubElementNum.Enabled		= true;
 							}
-							else if( rBtn == "C" ) {
+							else if( strDevice == "C" ) {
 								ComboSubElementNum.Items.Add( "PRE" );
 								ComboSubElementNum.Items.Add( "ACC" );
-								ComboSubElementNum.Text		= rBtn2;
+								ComboSubElementNum.Text		= strSubElement;
 								ComboSubElementNum.Enabled		= true;
 							}
-							else if( rBtn == "R" ) {
+							else if( strDevice == "R" ) {
 								ComboSubElementNum.Items.Add( "LEN" );
 								ComboSubElementNum.Items.Add( "POS" );
-								ComboSubElementNum.Text		= rBtn2;
+								ComboSubElementNum.Text		= strSubElement;
 								ComboSubElementNum.Enabled		= true;
 							}
-							else if( rBtn == "I" || rBtn == "O" ) {
+							else if( strDevice == "I" || strDevice == "O" ) {
 								if(usPLCSeries == 1) {			//  MicroLogix
 									for( long no = 0 ; no < 16 ; no++ )
 										ComboSubElementNum.Items.Add( System.Convert.ToString( no, 8 ) );
@@ -1430,7 +1430,7 @@ namespace BradeVel.Drivers.ROC_ETIP {
 
 						ComboFileNum.Text	= FILE.ToString();
 
-							if( rBtn == "I" || rBtn == "O" ) {
+							if( strDevice == "I" || strDevice == "O" ) {
 								if(usPLCSeries == 1)			//  MicroLogix
 									EditAddress.Text	= System.Convert.ToString( ELEM, 8 );
 								else						//  SLC

@@ -379,7 +379,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			int curPos = 0;
 			uint uLen = BitConverter.ToUInt32(tagDataBytes, curPos);
 			curPos += Marshal.SizeOf(uLen);
-			uint uDummy = BitConverter.ToUInt32(tagDataBytes, curPos);
+			uint uVersionInfo = BitConverter.ToUInt32(tagDataBytes, curPos);
 			curPos += Marshal.SizeOf(m_CurrentVersion);
 
 			curPos += Marshal.SizeOf(m_RefCount);
@@ -426,14 +426,14 @@ namespace BradeVel.Drivers.ROC_ETIP
 			int curPos = 0;
 			uint uLen = BitConverter.ToUInt32(tagDataBytes, curPos);
 			curPos += Marshal.SizeOf(uLen);
-			uint uDummy = BitConverter.ToUInt32(tagDataBytes, curPos);
+			uint uVersionInfo = BitConverter.ToUInt32(tagDataBytes, curPos);
 
 			ushort usVersion;
 			ushort usSeries;
 			ushort usPLCVersion;
-			usVersion = (ushort)(uDummy & 0xFF);
-			usPLCVersion = (ushort)((uDummy & 0xFF00)>>8);
-			usSeries = (ushort) ((uDummy & 0x00FF0000)>>16);
+			usVersion = (ushort)(uVersionInfo & 0xFF);
+			usPLCVersion = (ushort)((uVersionInfo & 0xFF00)>>8);
+			usSeries = (ushort) ((uVersionInfo & 0x00FF0000)>>16);
 			
 
 
