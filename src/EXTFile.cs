@@ -52,7 +52,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             m_bEXTFileLoaded = false;
             string FullName = string.Format("{0}.String", this.GetType().Namespace);
             m_RM = new ResourceManager(FullName, Assembly.GetExecutingAssembly());
-            m_ulMaxEXTFileSize = 512 * 1024;
+            m_ulMaxEXTFileSize = EXT_FILE_SIZE_DEFAULT * 1024;
         }
         #endregion
         #region ロード、セーブ

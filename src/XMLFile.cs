@@ -42,7 +42,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       // default PLC code version to default values.
       m_MaxTagCount = TAG_COUNT_DEFAULT;
 
-      m_ulMaxEXTFileSize = 512 * 1024;
+      m_ulMaxEXTFileSize = EXTFile.EXT_FILE_SIZE_DEFAULT * 1024;
 
       m_ulDefPLCVersion = DEF_PLC_VERSION;
 
@@ -90,8 +90,8 @@ namespace BradeVel.Drivers.ROC_ETIP
           m_MaxTagCount = settings.MaxTagCount;
         }
 
-        if (settings.MaxEXTFileSize >= 5 &&
-            settings.MaxEXTFileSize <= 1024)
+        if (settings.MaxEXTFileSize >= EXTFile.EXT_FILE_SIZE_MIN &&
+            settings.MaxEXTFileSize <= EXTFile.EXT_FILE_SIZE_MAX)
         {
           m_ulMaxEXTFileSize = settings.MaxEXTFileSize * 1024;
         }
