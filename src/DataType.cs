@@ -300,7 +300,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			workCol.DataType = Type.GetType("System.String");
 			workCol = m_DataTable.Columns.Add();
 			workCol.ColumnName= "Name";
-			workCol.MaxLength = 40;	// The max length of the structure member is HciDriverStorage::DATA_TYPE_NAME_LENGTH_MAX - 1
+			workCol.MaxLength = Define.MaxNameLength;	// The max length of the structure member is HciDriverStorage::DATA_TYPE_NAME_LENGTH_MAX - 1
 			workCol.DefaultValue = "";
 			workCol.DataType = Type.GetType("System.String");
 			workCol = m_DataTable.Columns.Add();

@@ -223,8 +223,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 
 			XMLFile xmlFile = new XMLFile();
 			m_MaxTagCount = xmlFile.MaxTagCount;
-			m_DefVersionMin = 13;
-			m_DefVersionMax = 37;
+			m_DefVersionMin = Define.DefPLCVerMin;
+			m_DefVersionMax = Define.DefPLCVerMax;
 			
 			if (m_PredefinedDT != null)
 			{
@@ -638,7 +638,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			if ((string)dtMembersList[1] == "!!!")//it is a artifically enlarged string 
 			{
 				dtEntry.CustomStringSize = ushort.Parse((string)dtMembersList[2]);
-				if (dtEntry.CustomStringSize > 400)
+				if (dtEntry.CustomStringSize > Define.MaxCharacter)
 					return DATATYPE_ERR.ERR_SUB_DT;
 
 				//attribute of string data type is 1
@@ -1295,8 +1295,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 			// with same suffix has 43 chars. This function solves DT name collision by checking 
 			// the length with suffix..
 			string name = origName + suffix;
-			if (name.Length > 40)
-				name = origName.Substring(0, origName.Length - (name.Length - 40)) + suffix;
+			if (name.Length > Define.MaxNameLength)
+				name = origName.Substring(0, origName.Length - (name.Length - Define.MaxNameLength)) + suffix;
 			// Check the DT name already exist.
 			if (!m_DataTypeNameToIndex.ContainsKey(name))
 				return name;
@@ -1325,19 +1325,19 @@ namespace BradeVel.Drivers.ROC_ETIP
 			string strNameCount = count.ToString();
 			if (keepNum == 0)
 			{
-				if (strNameCount.Length + origName.Length <= 40)
+				if (strNameCount.Length + origName.Length <= Define.MaxNameLength)
 					return origName + strNameCount;
 
-				int nExceedLength = (strNameCount.Length + origName.Length) - 40;
+				int nExceedLength = (strNameCount.Length + origName.Length) - Define.MaxNameLength;
 				return origName.Substring(0, origName.Length - nExceedLength) + strNameCount;
 			}
 			else
 			{
-				if (strNameCount.Length + origName.Length <= 40)
+				if (strNameCount.Length + origName.Length <= Define.MaxNameLength)
 					return origName.Substring(0, origName.Length - keepNum) 
 							+ origName.Substring(origName.Length - keepNum) + strNameCount;
 
-				int nExceedLength = (strNameCount.Length + origName.Length) - 40;
+				int nExceedLength = (strNameCount.Length + origName.Length) - Define.MaxNameLength;
 				return origName.Substring(0, origName.Length - nExceedLength - keepNum) 
 						+ origName.Substring(origName.Length - keepNum) + strNameCount;
 			}
@@ -2719,7 +2719,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 	
 		public static bool IsValidEditName(string strName)
 		{
-			if (strName.Length <= 0 || strName.Length > 40)
+			if (strName.Length <= 0 || strName.Length > Define.MaxNameLength)
 				return false;
 			char [] chars = strName.ToCharArray();
 			if (chars[0]>0x7f || char.IsDigit(chars[0]) || chars[chars.Length-1] == '_')
@@ -2734,7 +2734,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 		// Check name with ':' at once
 		public static bool IsValidName(string strName, bool isTag)
 		{
-			if (strName.Length <= 0 || strName.Length > 256 || 
+			if (strName.Length <= 0 || strName.Length > Define.MaxNameLimit || 
 				strName.IndexOf("__") !=-1 || strName.IndexOf("::") != -1)
 				return false;
 			if (strName.IndexOf(':') == -1)
@@ -2760,7 +2760,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			string [] subs = strName.Split(new char[] {':'});
 			foreach (string subName in subs)
 			{
-				if (subName.Length > 40)
+				if (subName.Length > Define.MaxNameLength)
 					return false;
 				chars = subName.ToCharArray();
 				foreach (char ch in chars)

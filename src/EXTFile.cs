@@ -225,7 +225,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         #region サイズ管理
         public bool CheckEXTFileSize(int FILEIndex, UInt32 NewSize)
         {
-            UInt32 ExistSize = 4 + 4;
+            UInt32 ExistSize = Define.EXTFileHeaderSize;
             for (int i = 0; i <= m_ModelNo_Max; i++)
             {
                 if ((m_ExtFileInfo[i].m_FileData != null) && (i != FILEIndex))
@@ -285,7 +285,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         public bool IsNameValid(string strName, bool bSilent)
         {
             if( (0 != string.Compare(strName,strName.Trim())) || (0 == strName.Length) ||
-                (strName.Length > 32 ) )
+                (strName.Length > Define.MaxDSNameLength ) )
             {
                 if (!bSilent)
                 {

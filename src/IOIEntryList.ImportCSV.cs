@@ -256,7 +256,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       }
       if (lastScopeImported != null)
       {
-        sw.WriteLine(string.Format(m_RM.GetString("TOO_MANY_SCOPES_LOG"), 8191, lastScopeImported));
+        sw.WriteLine(string.Format(m_RM.GetString("TOO_MANY_SCOPES_LOG"), Define.MaxProgramNumber, lastScopeImported));
       }
       sw.Close();
     }
@@ -270,7 +270,7 @@ namespace BradeVel.Drivers.ROC_ETIP
         string strStrName = strStr.Substring(0, index2);
         strStrName = m_DriverStorage.GetDTNameWithSuffix(strStrName, "_Struct");
         System.UInt16 strLen = System.UInt16.Parse(strStr.Substring(index2 + 3));
-        if (strLen <= 400)
+        if (strLen <= Define.MaxCharacter)
         {
           m_DriverStorage.AddCustomStringStruct(strStrName, true, strLen);
         }
@@ -306,7 +306,7 @@ namespace BradeVel.Drivers.ROC_ETIP
       if ((string)dataTypeList[1] == "!!!")
       {
         customStringSize = System.UInt16.Parse((string)dataTypeList[2]);
-        if (customStringSize > 400)
+        if (customStringSize > Define.MaxCharacter)
         {
           failedStructList.Add(dataTypeList);
           return;
@@ -498,7 +498,7 @@ namespace BradeVel.Drivers.ROC_ETIP
               MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
           }
-          m_DriverStorage.PLCVersion = 37;
+          m_DriverStorage.PLCVersion = Define.DefPLCVerMax;
         }
 
         ArrayList aliasList = new ArrayList();

@@ -517,7 +517,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
         private bool VersionValidation(ushort versionNew)
         {
-            if (versionNew > 37)
+            if (versionNew > Define.DefPLCVerMax)
             {
                 if (MessageBox.Show(this.m_RM.GetString("IOI_MSG_IMPORT_UNSUPPORTED_REV"), this.m_RM.GetString("TAG_DATA_IMPORT_TITLE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                 {
@@ -525,7 +525,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 }
                 if (m_DriverStorage.PLCVersion == 0)
                 {
-                    versionNew = 37;
+                    versionNew = Define.DefPLCVerMax;
                 }
                 else
                 {
@@ -533,12 +533,12 @@ namespace BradeVel.Drivers.ROC_ETIP
                 }
 
             }
-            else if (versionNew < 13)
+            else if (versionNew < Define.DefPLCVerMin)
             {
                 MessageBox.Show(this.m_RM.GetString("IOI_MSG_IMPORT_MIN"), this.m_RM.GetString("TAG_DATA_IMPORT_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
-            if ((versionNew >= 21 && versionNew <= 27))
+            if ((versionNew >= Define.DefUnsupportedPLCVer_L && versionNew <= Define.DefUnsupportedPLCVer_H))
             {
                 if (MessageBox.Show(this.m_RM.GetString("IOI_MSG_IMPORT_UNSUPPORTED_REV"), this.m_RM.GetString("TAG_DATA_IMPORT_TITLE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                 {
@@ -546,7 +546,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 }
                 if (m_DriverStorage.PLCVersion == 0)
                 {
-                    versionNew = 20;
+                    versionNew = Define.DefPLCVer_20;
                 }
                 else
                 {
@@ -973,13 +973,13 @@ namespace BradeVel.Drivers.ROC_ETIP
                                 if (scopeFound)
                                     continue;
 
-                                if (scope.Names.Count == 8191)
+                                if (scope.Names.Count == Define.MaxProgramNumber)
                                 {
                                     bNewScope = true;
                                     if (strMoreInfo == null)
                                     {
                                         strMoreInfo = scope.Names[scope.Names.Count - 1] as string;
-                                        MessageBox.Show(string.Format(this.m_RM.GetString("TOO_MANY_SCOPES_MSG"), 8191),
+                                        MessageBox.Show(string.Format(this.m_RM.GetString("TOO_MANY_SCOPES_MSG"), Define.MaxProgramNumber),
                                             this.m_RM.GetString("TOO_MANY_SCOPES_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     }
                                     continue;
