@@ -1074,7 +1074,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			return module.HaveRIO;
 		}
 
-		public bool ModuleHaveEXProp(string strCatNum, string strRevision)
+		public bool ModuleHaveExProp(string strCatNum, string strRevision)
 		{
 			string key = strCatNum + "!" + strRevision;
 			Module module = (Module) m_ModuleDefine[key];
@@ -1312,8 +1312,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 			members.Add("DINT");
 			members.Add("DATA");
 			members.Add("SINT" + "[" + bufSize.ToString() + "]");
-			uint test;
-			return AddDataType(members, bNoPrompt, out test);
+			uint newDataTypeIndex;
+			return AddDataType(members, bNoPrompt, out newDataTypeIndex);
 		}
 
 		private string GetNameWithinLimit(string origName, int count)

@@ -150,7 +150,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             bool bHaveDNET;
             bool bHaveGeneric;
             bool bHaveRIO;
-            bool bHaveEXProp;
+            bool bHaveExProp;
 
             if (m_DriverStorage.ModuleHaveRevision(strCatNum) && strRevision != null)
             {
@@ -161,7 +161,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 bHaveDNET = m_DriverStorage.ModuleHaveDNet(strCatNum, strRevision);
                 bHaveGeneric = m_DriverStorage.ModuleHaveGeneric(strCatNum, strRevision);
                 bHaveRIO = m_DriverStorage.ModuleHaveRIO(strCatNum, strRevision);
-                bHaveEXProp = m_DriverStorage.ModuleHaveEXProp(strCatNum, strRevision);
+                bHaveExProp = m_DriverStorage.ModuleHaveExProp(strCatNum, strRevision);
 
                  if (bHaveGeneric == true)
                 {
@@ -177,7 +177,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 bHaveDNET = m_DriverStorage.ModuleHaveDNet(strCatNum);
                 bHaveGeneric = m_DriverStorage.ModuleHaveGeneric(strCatNum);
                 bHaveRIO = m_DriverStorage.ModuleHaveRIO(strCatNum);
-                bHaveEXProp = m_DriverStorage.ModuleHaveExProp(strCatNum);
+                bHaveExProp = m_DriverStorage.ModuleHaveExProp(strCatNum);
                 if (bHaveGeneric == true)
                 {
                     bIgnoreConn = true;
@@ -344,7 +344,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 m_DriverStorage.RackList[strName] = strCatNum;
                 return true;
             }
-            else if (bHaveEXProp == true)
+            else if (bHaveExProp == true)
             {
                 if (strExprop == null)
                     return false; // Failed to get Device Definition File 0
@@ -385,7 +385,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                     }
                 }
             }
-            else if (bHaveEXProp == false)
+            else if (bHaveExProp == false)
             {
                 ret = m_DriverStorage.AddModuleDefine(strCatNum, strRevision, strConn, true, out tagArray);
                 if (ret != MODULE_ERR.VALID)
